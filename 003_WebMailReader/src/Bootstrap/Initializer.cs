@@ -1,0 +1,20 @@
+using Logger;
+using MailExaminerCommon.Cloud;
+
+namespace Bootstrap
+{
+    internal class Initializer
+    {
+        private static bool initialized;
+
+        // Methods
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void EnsureInitialized()
+        {
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public Initializer()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace SysLicensGeneration
+{
+    public enum LicenseStatus
+    {
+        DemoVersion,
+        FullVersion,
+        DemoVersionExpired,
+        FullVersionExpired,
+        InvalidLicense,
+        UnableToUpdateLicensFile,
+        ValidLicense,
+        LicenseExpired
+    }
+}
