@@ -660,7 +660,7 @@ namespace TORTEZA.WebMailReader
                     status = chkForSuccessfulResponse(replyString);
                     if (status == false)
                     {
-
+                        this.LastErrorCode = ErrorCode_Messages.AuthenticationFailed;
                         m_objLogFile.LogError(CLASS_NAME, CLASS_FUNCTION, "XXXXXXXXXXXXXXXXXXXXXX  Login Failed XXXXXXXXXXXXXXXXXXXXXX");
                     }
                     else
@@ -678,7 +678,7 @@ namespace TORTEZA.WebMailReader
                 m_objLogFile.LogError(CLASS_NAME, "StackTrace :: ", ex.StackTrace);
 
             }
-            return b_Authenticated;
+            return status;
         }
 
 
@@ -812,9 +812,9 @@ namespace TORTEZA.WebMailReader
                     }
                     else if (bytes > 0)
                     {
-                      MessageText=  Encoding.ASCII.GetString(buffer, 0, bytes);
+                      MessageText=  Encoding.GetEncoding(28591).GetString(buffer, 0, bytes);
                       sb.Append(MessageText);
-                        if (!MessageText.Contains("$ OK") && !MessageText.Contains("OK"))
+                        if (!(MessageText.EndsWith("\r\n") && IsTaggedOK(sb.ToString())))
                         {
                             if (MessageText.Contains("$ BAD Invalid Arguments") || MessageText.Contains("$ BAD ") || MessageText.ToLower().Contains("$ no"))
                             {
@@ -893,8 +893,8 @@ namespace TORTEZA.WebMailReader
                     {
                         m_objLogFile.LogError(CLASS_NAME, (CLASS_FUNCTION + "[while creating the directory at temporary]"), exc);
                     }
-                        sw = new StreamWriter(p_param.fileName, true);
-                        sw.Write(sb.ToString());
+                        sw = new StreamWriter(p_param.fileName, true, Encoding.GetEncoding(28591));
+                        sw.Write(GetLiteral(sb.ToString()));
                         sw.Flush();
                         sw.BaseStream.Flush();
                         sw.Close();

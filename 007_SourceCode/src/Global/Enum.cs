@@ -15,6 +15,7 @@ namespace MailBackup.Common
         SingleUserGoogleApps = 1,
         YahooBackup = 2,
         HotMailBackup = 3,
+        MailBackupX = 4, SingleUserOffice365 = 5, Normal = 6
     }
 
     public enum ExportType

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using MailBackup.Common;
-using MailBackup.Common.DTO;
 
 namespace MailBackup.Presenter
 {

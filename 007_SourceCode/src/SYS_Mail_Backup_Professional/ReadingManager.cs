@@ -357,7 +357,7 @@ namespace MailBackup.Model
                 {
                     int count = iTimeSpan / iTimeIntervel;
                 }
-                System.Net.IPHostEntry objIpHost = System.Net.Dns.GetHostEntry("www.google.com");
+                System.Net.IPHostEntry objIpHost = System.Net.Dns.GetHostEntry(AppSettings.InternetCheckHost);
                 bIsConnectedToInternet = true;
                 return bIsConnectedToInternet;
             }
@@ -487,7 +487,7 @@ namespace MailBackup.Model
         {
             try
             {
-                System.Net.IPHostEntry objIpHost = System.Net.Dns.GetHostEntry("www.google.com");
+                System.Net.IPHostEntry objIpHost = System.Net.Dns.GetHostEntry(AppSettings.InternetCheckHost);
                 return true;
 
             }

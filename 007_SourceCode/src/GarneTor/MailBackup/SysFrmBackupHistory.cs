@@ -178,7 +178,7 @@ namespace MailBackup.View
                 else if ((Common.Constants.ProductName == Common.Product.YahooBackup) || Common.Constants.ProductName == Common.Product.HotMailBackup)
                 {
 
-                    SysFrmCount objFrmCount = new SysFrmCount(m_ViewDTO.m_HistoryDto[inRowIndex].EmailCount, 0, 0, 0);
+                    SysFrmCount1 objFrmCount = new SysFrmCount1(m_ViewDTO.m_HistoryDto[inRowIndex].EmailCount, 0, 0, 0);
                     objFrmCount.Dock = DockStyle.Fill;
                     pnlCounts.Controls.Add(objFrmCount);
                 }

@@ -103,6 +103,8 @@ namespace MailBackup.Presenter
             {
                 m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_strDestPath = p_objHistoryDet.m_strDestPath;
                 m_objViewDTO.m_ObjSysFrmLoginInfoDTO.m_strUserName = p_objHistoryDet.m_strUserName;
+                m_objViewDTO.m_ObjCurrentRecord.UserName = p_objHistoryDet.m_strUserName;
+                m_objViewDTO.m_ObjCurrentRecord.DestinationPath = p_objHistoryDet.m_strDestPath;
                 m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_DtStartDownloadTime = DateTime.Now;
                 m_objViewDTO.m_ObjCurrentRecord.Percentage = p_objHistoryDet.m_iPer;
                 m_objViewDTO.m_ObjCurrentRecord.EmailCount = p_objHistoryDet.m_iEmailCount;

@@ -543,7 +543,7 @@ namespace MailBackup.Presenter
 
             try
             {
-                hst = System.Net.Dns.GetHostEntry("www.google.com");
+                hst = System.Net.Dns.GetHostEntry(AppSettings.InternetCheckHost);
             }
             catch (Exception Ex)
             {

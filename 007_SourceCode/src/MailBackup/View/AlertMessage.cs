@@ -2,7 +2,7 @@ namespace MailBackup.View
 {
     using DevComponents.DotNetBar.Metro;
     using MailBackup.Common;
-    using MailBackup.Common.Messages;
+    using static MailBackup.Common.Messages;
     using MailBackup.Properties;
     using MailBackup.SysControls;
     using SYSLocalLibrary;

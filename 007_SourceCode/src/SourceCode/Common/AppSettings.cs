@@ -26,6 +26,8 @@ namespace MailBackup.Common
         internal static string ProductTitle = "";
         internal static string ImapServerName="";
         internal static string PortNumber="";
+        //Host resolved to check the network (appSettings key InternetCheckHost)
+        internal static string InternetCheckHost = System.Configuration.ConfigurationManager.AppSettings["InternetCheckHost"];
         internal static string SecurityLink = "https://myaccount.google.com/security";
         #endregion
     }

@@ -95,7 +95,7 @@ namespace MailBackup.Common
                     {
                         configObj.AppSettings.Settings["AppLanguage"].Value = value;
                     }
-                    configObj.Save(ConfigurationSaveMode.Modified);
+                    configObj.Save(ConfigurationSaveMode.Full);
                     ConfigurationManager.RefreshSection("ApplicationSetting");
                     EncryptConfigSection("ApplicationSetting");
                 }
@@ -134,7 +134,7 @@ namespace MailBackup.Common
                     //// even if no changes have been made to the in-memory 
                     //// Sectioninformation object.
                     configSection.SectionInformation.ForceSave = true;
-                    configObj.Save();
+                    configObj.Save(ConfigurationSaveMode.Full);
                 }
             }
             catch (Exception)
