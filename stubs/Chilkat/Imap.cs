@@ -11,6 +11,12 @@ namespace Chilkat
     {
         private readonly ImapClient m_client = new ImapClient();
 
+        /// <summary>Like Chilkat's object, closes its connection when it is collected.</summary>
+        ~Imap()
+        {
+            m_client.Dispose();
+        }
+
         /// <summary>Connect with implicit TLS (IMAPS).</summary>
         public bool Ssl { get; set; }
 

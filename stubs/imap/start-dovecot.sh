@@ -30,6 +30,8 @@ chown 65534:65534 "$DIR/mail"
 cat > "$CONF" <<EOF
 protocols = imap
 listen = 127.0.0.1
+# a test process logs in many times and the login check keeps its session open (10 by default)
+mail_max_userip_connections = 100
 base_dir = $DIR/run
 state_dir = $DIR/lib
 log_path = $DIR/dovecot.log

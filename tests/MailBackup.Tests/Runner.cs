@@ -20,13 +20,15 @@ namespace MailBackup.Tests
                 runner.OnTestPassed = info => { Interlocked.Increment(ref passed); Console.WriteLine("PASS " + info.TestDisplayName); };
                 runner.OnTestFailed = info => { Interlocked.Increment(ref failed); Console.WriteLine("FAIL " + info.TestDisplayName + ": " + info.ExceptionMessage + Environment.NewLine + info.ExceptionStackTrace); };
                 runner.OnExecutionComplete = info => done.Set();
-                runner.Start(args.Length > 0 ? args[0] : null);
+                runner.Start(args.Length > 0 ? args[0] : null, parallel: false);
                 done.WaitOne();
                 while (runner.Status != AssemblyRunnerStatus.Idle)
                     Thread.Sleep(100);
             }
             Console.WriteLine(passed + " passed, " + failed + " failed");
-            return failed == 0 && passed > 0 ? 0 : 1;
+            // Ends the process even where a test left a worker thread of the program running.
+            Environment.Exit(failed == 0 && passed > 0 ? 0 : 1);
+            return 1;
         }
     }
 }

@@ -89,6 +89,8 @@ namespace TORTEZA.WebMailReader
         private int m_intThreadCounter;
         private ManualResetEvent m_ManualResetEvent = new ManualResetEvent(false);
         private ManualResetEvent m_ManualResetTCP = new ManualResetEvent(false);
+        //end of the previous mail's download, for the throttling
+        private DateTime m_dtLastMail = DateTime.Now;
 
         //shared connection: folder list, UID list, date filter, deletion
         private TcpClient m_tcpClient;
@@ -225,7 +227,7 @@ namespace TORTEZA.WebMailReader
 
                 //UIDs of the folder with their read state
                 Dictionary<string, string> l_dicUids = new Dictionary<string, string>();
-                if (SelectFolder(m_sslStream, p_objFolderID.m_strFolderID))
+                if (SelectFolder(p_objFolderID.m_strFolderID))
                 {
                     ReceiveResponseParams l_objResParams = new ReceiveResponseParams();
                     l_objResParams.command = "$ UID FETCH 1:* (FLAGS)\r\n";
@@ -235,6 +237,7 @@ namespace TORTEZA.WebMailReader
                         l_dicUids[l_objLine.Groups[1].Value] = (l_objLine.Value.Contains("\\Seen") ? Flags.Read : Flags.Unread).ToString();
                 }
                 m_UidList = l_dicUids;
+                m_dtLastMail = DateTime.Now;
 
                 ThreadData l_objThreadData = new ThreadData();
                 l_objThreadData.folderId = p_objFolderID;
@@ -288,6 +291,8 @@ namespace TORTEZA.WebMailReader
         {
             try
             {
+                //a stopped download first ends, so the state holds each mail it has handed over
+                SpinWait.SpinUntil(() => !m_bStopProcess || m_intThreadCounter == 0, RECEIVE_tIMEOUT);
                 object[] l_arrState = { m_ReaderGuid, m_hostName, PortNumber, m_sUserName, m_sPassword, m_DestinationPath, m_objMailbox, m_strFolderSeparator, m_downLoadParams, m_folderList, m_InvalidMailList };
                 using (FileStream l_objStream = new FileStream(p_strPath, FileMode.Create))
                     new BinaryFormatter().Serialize(l_objStream, l_arrState);
@@ -340,9 +345,9 @@ namespace TORTEZA.WebMailReader
                 foreach (KeyValuePair<string, FolderContainEntry> l_objFolder in m_folderList)
                 {
                     foreach (MailEntry l_objEntry in l_objFolder.Value.MailList.Values)
-                        if (SelectFolder(m_sslStream, l_objFolder.Key))
+                        if (SelectFolder(l_objFolder.Key))
                             deleteTheMail(m_sslStream, l_objEntry.Mail_Uid);
-                    if (l_objFolder.Value.MailList.Count == 0 || !SelectFolder(m_sslStream, l_objFolder.Key))
+                    if (l_objFolder.Value.MailList.Count == 0 || !SelectFolder(l_objFolder.Key))
                         continue;
                     foreach (MailEntry l_objEntry in l_objFolder.Value.MailList.Values)
                         deleteTheMailAfterDownloadComplete(m_sslStream, l_objEntry.Mail_Uid);
@@ -428,13 +433,15 @@ namespace TORTEZA.WebMailReader
             return receiveResponseForEmail(ref m_tcpClient, p_objResParams);
         }
 
-        private bool SelectFolder(SslStream p_SslStream, string p_strFolderName)
+        /// <summary>
+        /// Selects a folder on the shared connection; a connection the server has dropped is opened again.
+        /// </summary>
+        private bool SelectFolder(string p_strFolderName)
         {
             ReceiveResponseParams l_objResParams = new ReceiveResponseParams();
             l_objResParams.command = "$ SELECT " + QuoteFolderName(p_strFolderName) + "\r\n";
-            l_objResParams.ssl = p_SslStream;
-            receiveResponse(l_objResParams);
-            return l_objResParams.result;
+            l_objResParams.ssl = m_sslStream;
+            return chkForSuccessfulResponse(receiveResponse(l_objResParams)) || retryConnection(QuoteFolderName(p_strFolderName), ref m_sslStream);
         }
 
         private void logout(SslStream p_SslStream, int p_iConnection)
@@ -537,6 +544,26 @@ namespace TORTEZA.WebMailReader
                 m_objLogFile.LogInformation(CLASS_NAME + " ProcessMail mail not downloaded properly, UID " + uid);
             }
             return l_objMail;
+        }
+
+        /// <summary>
+        /// Throttling: in a time slot (time of day) of the download parameters, waits after a mail so that the download
+        /// keeps to the slot's share (ThrottlingPercentage %) of the internal bandwidth (Throttlingkbps, kilobits per second).
+        /// </summary>
+        private void ThrottleDownload(string p_strEMLFilePath)
+        {
+            TimeSpan l_tsNow = DateTime.Now.TimeOfDay;
+            if (m_downLoadParams.IsUseTimeSloatThrottleList && m_downLoadParams.ThrottleValueList != null && File.Exists(p_strEMLFilePath))
+                foreach (ThrottleOptions l_objSlot in m_downLoadParams.ThrottleValueList)
+                    if (l_objSlot != null && l_objSlot.StartTime.TimeOfDay <= l_tsNow && l_tsNow < l_objSlot.EndTime.TimeOfDay && l_objSlot.Throttlingkbps > 0 && l_objSlot.ThrottlingPercentage > 0)
+                    {
+                        //time of the mail's bits at the throttled rate, less the time it took
+                        DateTime l_dtEnd = m_dtLastMail.AddSeconds(new FileInfo(p_strEMLFilePath).Length * 8 / (l_objSlot.Throttlingkbps * 10.0 * l_objSlot.ThrottlingPercentage));
+                        while (DateTime.Now < l_dtEnd && !m_bStopProcess)
+                            Thread.Sleep(50);
+                        break;
+                    }
+            m_dtLastMail = DateTime.Now;
         }
 
         private void m_objMailManipulator_eGetAttachment(TORTEZA.DalvoNix.Attachment p_objAttachment)

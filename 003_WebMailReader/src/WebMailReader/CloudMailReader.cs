@@ -304,6 +304,7 @@ namespace TORTEZA.WebMailReader
                                     }
 
                                 }
+                                ThrottleDownload(strunisoft_Read_FileName_for_processing);
                                 m_objMailManipulator = new MailManipulator();
                                 m_objMailManipulator.eGetAttachment -= new AttachmentFound1(m_objMailManipulator_eGetAttachment);
                                 m_objMailManipulator.eGetAttachment += new AttachmentFound1(m_objMailManipulator_eGetAttachment);

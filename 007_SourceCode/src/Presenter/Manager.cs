@@ -30,6 +30,8 @@ namespace MailBackup.Presenter
         private WritingManager m_ObjWriterMang;
         private Hashtable m_HTUserIdNQue;
         private ViewDTO m_ObjViewDTO;
+        private Thread m_WriterThread;
+        private readonly object m_PauseLock = new object();
         public string m_AccessToken, m_RefreshToken;
         #region "events"
         internal delegate void FolderFound(object p_ItemObj);
@@ -332,6 +334,7 @@ namespace MailBackup.Presenter
             try
             {
                 m_ObjViewDTO = p_ObjViewDTO;
+                Constants.IsComplete = false;
                 m_ObjReaderMang = new ReadingManager(m_ObjViewDTO);
                 RegisterReaderManagerEvents();
                 objReadThreadData = new ReadThreadData();
@@ -369,6 +372,8 @@ namespace MailBackup.Presenter
             {
                 Constants.IsPause = false;
                 Constants.IsExporting = true;
+                //the FolderId rows of this backup carry its start time
+                m_ObjViewDTO.m_ObjCurrentRecord.DateTime = p_ObjViewDTO.m_ObjSysFrmBackupOptionDTO.m_DtStartDownloadTime;
                 strUserName = m_ObjViewDTO.m_ObjCurrentRecord.UserName;
                 strDestPathUser = m_ObjViewDTO.m_ObjCurrentRecord.DestinationPath + "\\" + m_ObjViewDTO.m_ObjCurrentRecord.UserName;
                 strDestPathUser = GetNewDestPath(strDestPathUser, ref IsChanged);
@@ -446,11 +451,10 @@ namespace MailBackup.Presenter
         {
             try
             {
-                ConfigurationManager.AppSettings["MailCount"] = Constants.m_MailCount.ToString();
                 if (this.OnDownloadCompleted != null && !Constants.IsPause)
                 {
-                    Constants.IsComplete = true;
                     Constants.IsExporting = false;
+                    Constants.IsComplete = true;
                     this.OnDownloadCompleted();
                 }
             }
@@ -508,8 +512,8 @@ namespace MailBackup.Presenter
 
         private void StartWriterThread()
         {
-            Thread writeQThread = new Thread(new ThreadStart(DeQueItems));
-            writeQThread.Start();
+            m_WriterThread = new Thread(new ThreadStart(DeQueItems));
+            m_WriterThread.Start();
         }
 
         private void CalendarDownload(string f_strUserName, string f_strPassword, string f_strDestPathUser, bool p_bIsPst)
@@ -527,11 +531,21 @@ namespace MailBackup.Presenter
         {
             try
             {
-                if (!p_IsPause)
-                    StartWriterThread();
-                Constants.IsPause = p_IsPause;
-                Thread oThread = new Thread(m_ObjReaderMang.PauseDownloading);
-                oThread.Start(p_IsPause);
+                if (p_IsPause)
+                    Constants.IsPause = p_IsPause;
+                //a resume waits for the paused writer thread to end and starts the new one once the reader is reset
+                Thread oThread = new Thread(delegate ()
+                {
+                    lock (m_PauseLock)
+                    {
+                        if (!p_IsPause && m_WriterThread != null)
+                            m_WriterThread.Join();
+                        m_ObjReaderMang.PauseDownloading(p_IsPause);
+                        if (!p_IsPause)
+                            StartWriterThread();
+                    }
+                });
+                oThread.Start();
             }
             catch (Exception ex)
             {
@@ -575,6 +589,8 @@ namespace MailBackup.Presenter
             {
                 strUserName = m_ObjViewDTO.m_ObjCurrentRecord.UserName;
                 objQueue = new Queue();
+                //the reader of the login gives way to the restored one
+                m_ObjReaderMang.Logout();
                 m_ObjReaderMang = new ReadingManager(m_ObjViewDTO);
                 
                 Constants.m_HTUserNameNReaderObj = new Hashtable();
@@ -606,6 +622,8 @@ namespace MailBackup.Presenter
             {
                 Constants.IsExporting = true;
                 Constants.IsPause = false;
+                //filled by ScanFolderItems with the folders still to do, for the writer
+                m_ObjViewDTO.m_ObjSysFrmBackupOptionDTO.m_LstSelectedFolders = new List<Folder>();
                 string strUserName = m_ObjViewDTO.m_ObjCurrentRecord.UserName;
                 string strDestPathUser = m_ObjViewDTO.m_ObjCurrentRecord.DestinationPath;
                 CreateWriterObject(m_ObjViewDTO, strUserName, strDestPathUser, true);
@@ -630,6 +648,7 @@ namespace MailBackup.Presenter
                         {
                             objFolder = p_ObjFolderList[index];
                             int cde = 0;
+                            m_ObjReaderMang.WaitForResume();
                             if (!Constants.IsPause)
                             {
                                 if (Constants.IsDemoVersion && Constants.m_MailCount >= 100)
@@ -643,15 +662,14 @@ namespace MailBackup.Presenter
                                 if (this.OnCurrentFolder != null)
                                     this.OnCurrentFolder(objFolder.m_strFolderName);
                                 m_ObjReaderMang.GetFolderItems(f_strUserName, objFolder.m_objFolderID, f_ObjFilter);
-                                while (Constants.IsPause)
-                                {
-                                    if (Constants.IsLogOut)
-                                    {
-                                        break;
-                                    }
-                                }
                                 cde = m_ObjReaderMang.GetLastErrorCode();
-                                if (this.OnDownloadFolder != null && !Constants.IsPause && cde != 1 && cde != 4)
+                                //paused in the folder: after the resume the folder is requested again (its downloaded mails are skipped)
+                                if (m_ObjReaderMang.WaitForResume() && cde == 5)
+                                {
+                                    index--;
+                                    continue;
+                                }
+                                if (this.OnDownloadFolder != null && !Constants.IsPause && !Constants.IsLogOut && cde != 1 && cde != 4)
                                     this.OnDownloadFolder();
                                 else
                                     MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "FolderwiseDownload::" + objFolder.m_strFolderName + ":: ErroCode :: ", cde.ToString());
@@ -668,7 +686,7 @@ namespace MailBackup.Presenter
                             MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "FolderwiseDownload::foreach :: ", ex);
                         }
                     }
-                    if (f_ObjFilter.f_bIsDeleteAfterDownload && !Constants.IsPause)
+                    if (f_ObjFilter.f_bIsDeleteAfterDownload && !Constants.IsPause && !Constants.IsLogOut)
                         m_ObjReaderMang.DeleteServerMails();
                 }
             }
@@ -850,7 +868,7 @@ namespace MailBackup.Presenter
                         }
                         if (obj != null)
                             m_ObjWriterMang.AddItem(obj, strPath);
-                        if ((Constants.IsComplete || Constants.IsPause) && objQueue.Count == 0)
+                        if ((Constants.IsComplete || Constants.IsPause || Constants.IsLogOut) && objQueue.Count == 0)
                         {
                             break;
                         }
@@ -874,7 +892,7 @@ namespace MailBackup.Presenter
             {
                 if (obj != null)
                     obj = null;
-                if (!Constants.IsExporting && m_ObjViewDTO.m_ObjCurrentRecord.ExportType != 1)
+                if ((!Constants.IsExporting || Constants.IsDemoVersion && Constants.m_MailCount >= 100) && m_ObjViewDTO.m_ObjCurrentRecord.ExportType != 1)
 				{
 				    if(!Constants.IsPause)
                     m_ObjWriterMang.ReleaseWriter();

@@ -264,7 +264,6 @@ namespace MailBackup.Model
                         TORTEZA.Reader.Reader2.ICloudReader.ICloudReader ObjReader;
                         MailBackup.Common.MessageConst.m_ExceptionLogger.LogError("", "Status :: ", "Resume.");
                         MailBackup.Common.Constants.IsExporting = true;
-                        MailBackup.Common.Constants.IsPause = false;
                         if (null != OnStatus) OnStatus(Common.Common.DOWNLOAD_STARTED);
 
                         m_bStopExplicitly = false;
@@ -272,6 +271,8 @@ namespace MailBackup.Model
                         {
                             ObjReader = (TORTEZA.Reader.Reader2.ICloudReader.ICloudReader)m_HTUserNameNReaderObj[strUserName];
                             ObjReader.Reset();
+                            //the download goes on once the reader is reset
+                            MailBackup.Common.Constants.IsPause = false;
                             PauseManResetEve.Set();
                             Thread.Sleep(1000);
                             PauseManResetEve.Reset();
@@ -288,6 +289,18 @@ namespace MailBackup.Model
                 MailBackup.Common.MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "PauseDownloading", p_Exception);
             }
 
+        }
+
+        /// <summary>
+        /// Waits while the backup is paused.
+        /// </summary>
+        /// <returns>true when the backup was paused and is resumed (not logged out)</returns>
+        internal bool WaitForResume()
+        {
+            bool l_bWasPaused = MailBackup.Common.Constants.IsPause;
+            while (MailBackup.Common.Constants.IsPause && !MailBackup.Common.Constants.IsLogOut)
+                Thread.Sleep(100);
+            return l_bWasPaused && !MailBackup.Common.Constants.IsLogOut;
         }
 
         #endregion
@@ -310,7 +323,7 @@ namespace MailBackup.Model
                 if (!File.Exists(Path))
                 {
                     txtWriter = new StreamWriter(Path); //gives the Row...(Header)
-                    txtWriter.WriteLine("UserName,Document Name,Reason");
+                    txtWriter.WriteLine("UserName,Document Name,Reason,Folder Path,UID");
                 }
                 else
                 {
@@ -893,10 +906,10 @@ namespace MailBackup.Model
                             try
                             {
                                 objOptions[iIdx] = new ThrottleOptions();
-                                objOptions[iIdx].StartTime = (System.DateTime)dr["From Date"];
-                                objOptions[iIdx].EndTime = (System.DateTime)dr["To Date"];
-                                objOptions[iIdx].Throttlingkbps = (System.Int64)dr["Internal Bandwidth"];
-                                objOptions[iIdx].ThrottlingPercentage = (float)dr["Throttle Value"];
+                                objOptions[iIdx].StartTime = (System.DateTime)dr["FromTime"];
+                                objOptions[iIdx].EndTime = (System.DateTime)dr["ToTime"];
+                                objOptions[iIdx].Throttlingkbps = (System.Int64)m_ObjViewDTO.m_ObjSysFrmThrottlingDTO.m_decInternalBW;
+                                objOptions[iIdx].ThrottlingPercentage = (float)(decimal)dr["ThrottleVal"];
 
 
                                 iIdx++;
@@ -2626,6 +2639,7 @@ namespace MailBackup.Model
                     SqlLiteDataBase db = SqlLiteDataBase.GetInstance();
                     string sqlFolders = "select * from FolderId WHERE DateTime='" + m_ObjViewDTO.m_ObjCurrentRecord.DateTime.ToString("yyyy-MM-dd HH:mm:ss") + "'";
                     List<Folder> lstFolders = db.GetFolderIdFromDB(sqlFolders);
+                    m_ObjViewDTO.m_ObjSysFrmBackupOptionDTO.m_LstSelectedFolders.AddRange(lstFolders);
 
                     objCloudReader = GetReaderObject(p_strUserName);
 
@@ -2644,6 +2658,7 @@ namespace MailBackup.Model
                     {
                         foreach (Folder folder in lstFolders)
                         {
+                            WaitForResume();
                             if (!MailBackup.Common.Constants.IsPause)
                             {
                                 if (MailBackup.Common.Constants.IsDemoVersion && MailBackup.Common.Constants.m_MailCount >=100 && !m_bStopExplicitly)
@@ -2654,10 +2669,12 @@ namespace MailBackup.Model
                                 db = SqlLiteDataBase.GetInstance();
                                 sqlFolders = "update FolderId SET Status=" + 1 + " WHERE DateTime='" + m_ObjViewDTO.m_ObjCurrentRecord.DateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' AND FolderId='" + EscapeSqlValue(folder.m_objFolderID.m_strFolderID) + "'";
                                 db.ExecuteQuery(sqlFolders, db.m_oSQLiteConnection);
-                                objCloudReader.GetFolderItems((GetParams)m_ObjCloudGetParams, folder.m_objFolderID);
-                                m_iErrorCode = objCloudReader.GetLastErrorCode(out m_StrLastErrorMessage);
+                                //paused in the folder: after the resume the folder is requested again
+                                do
+                                    objCloudReader.GetFolderItems((GetParams)m_ObjCloudGetParams, folder.m_objFolderID);
+                                while ((m_iErrorCode = objCloudReader.GetLastErrorCode(out m_StrLastErrorMessage)) == ERROR_CODE_USER_STOP_EXPLICITLY && WaitForResume());
                                 if (!MailBackup.Common.Constants.IsPause) ProcessAccErrorCode(m_iErrorCode, p_strUserName, m_ObjCloudGetParams, folder.m_objFolderID);
-                                if (null != OnAfterDownloadFolder && !MailBackup.Common.Constants.IsPause && m_iErrorCode != ERROR_CODE_NETWORK_NOT_AVAILABLE && m_iErrorCode != ERROR_CODE_INVALID_USER_LOGIN) OnAfterDownloadFolder();
+                                if (null != OnAfterDownloadFolder && !MailBackup.Common.Constants.IsPause && !MailBackup.Common.Constants.IsLogOut && m_iErrorCode != ERROR_CODE_NETWORK_NOT_AVAILABLE && m_iErrorCode != ERROR_CODE_INVALID_USER_LOGIN) OnAfterDownloadFolder();
                             }
                             else
                             {
@@ -2665,7 +2682,7 @@ namespace MailBackup.Model
                             }
                         }
 
-                        if (m_ObjViewDTO.m_ObjCurrentRecord.IsDeleteAfterDownload && !MailBackup.Common.Constants.IsPause) DeleteServerMails();
+                        if (m_ObjViewDTO.m_ObjCurrentRecord.IsDeleteAfterDownload && !MailBackup.Common.Constants.IsPause && !MailBackup.Common.Constants.IsLogOut) DeleteServerMails();
                         if (!MailBackup.Common.Constants.IsPause) GetSkippedMailList();
                         if (!MailBackup.Common.Constants.IsPause) Logout();
 

@@ -117,6 +117,7 @@ namespace MailBackup.Presenter
                 m_objViewDTO.m_ObjCurrentRecord.IsCalendarSelect = p_objHistoryDet.m_IsCalendarSelect;
                 m_objViewDTO.m_ObjCurrentRecord.IsContactSelect = p_objHistoryDet.m_IsContactSelect;
                 m_objViewDTO.m_ObjCurrentRecord.IsDocumentSelect = p_objHistoryDet.m_IsDocSelect;
+                m_objViewDTO.m_ObjCurrentRecord.IsDeleteAfterDownload = p_objHistoryDet.m_IsDeleteAfterDownload;
                 m_objViewDTO.m_ObjCurrentRecord.LastEmailID = p_objHistoryDet.m_LastEmailID;
                 m_objViewDTO.m_ObjCurrentRecord.LastCalendarID = p_objHistoryDet.m_LastCalendarId;
                 m_objViewDTO.m_ObjCurrentRecord.LastContactID = p_objHistoryDet.m_LastContactId;

@@ -54,21 +54,20 @@ namespace MailBackup.View
             this.tlpAboutUs.ColumnCount = 2;
             this.tlpAboutUs.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 35F));
             this.tlpAboutUs.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 65F));
-            this.tlpAboutUs.Controls.Add(this.lblAboutUs, 0, 0);
-            this.tlpAboutUs.Controls.Add(this.lblAppName, 0, 1);
-            this.tlpAboutUs.Controls.Add(this.lnkLblAppName, 0, 2);
-            this.tlpAboutUs.Controls.Add(this.lblBlog, 0, 3);
-            this.tlpAboutUs.Controls.Add(this.lnkLblBlog, 1, 3);
-            this.tlpAboutUs.Controls.Add(this.lblFaqs, 0, 4);
-            this.tlpAboutUs.Controls.Add(this.lnkLblFaqs, 1, 4);
-            this.tlpAboutUs.Controls.Add(this.lblSupport, 0, 5);
-            this.tlpAboutUs.Controls.Add(this.lnkLblSupport, 1, 5);
-            this.tlpAboutUs.Controls.Add(this.lblTicket, 0, 6);
-            this.tlpAboutUs.Controls.Add(this.lblWarningContent, 0, 7);
-            this.tlpAboutUs.Controls.Add(this.lblCopyRights, 0, 8);
-            this.tlpAboutUs.Controls.Add(this.lnkLblCoreData, 0, 9);
-            this.tlpAboutUs.Controls.Add(this.lnkLblPrinovex, 1, 9);
-            foreach (Control l_Ctrl in new Control[] { lblAboutUs, lblAppName, lnkLblAppName, lblTicket, lblWarningContent, lblCopyRights })
+            this.tlpAboutUs.Controls.Add(this.lblAppName, 0, 0);
+            this.tlpAboutUs.Controls.Add(this.lnkLblAppName, 0, 1);
+            this.tlpAboutUs.Controls.Add(this.lblBlog, 0, 2);
+            this.tlpAboutUs.Controls.Add(this.lnkLblBlog, 1, 2);
+            this.tlpAboutUs.Controls.Add(this.lblFaqs, 0, 3);
+            this.tlpAboutUs.Controls.Add(this.lnkLblFaqs, 1, 3);
+            this.tlpAboutUs.Controls.Add(this.lblSupport, 0, 4);
+            this.tlpAboutUs.Controls.Add(this.lnkLblSupport, 1, 4);
+            this.tlpAboutUs.Controls.Add(this.lblTicket, 0, 5);
+            this.tlpAboutUs.Controls.Add(this.lblWarningContent, 0, 6);
+            this.tlpAboutUs.Controls.Add(this.lblCopyRights, 0, 7);
+            this.tlpAboutUs.Controls.Add(this.lnkLblCoreData, 0, 8);
+            this.tlpAboutUs.Controls.Add(this.lnkLblPrinovex, 1, 8);
+            foreach (Control l_Ctrl in new Control[] { lblAppName, lnkLblAppName, lblTicket, lblWarningContent, lblCopyRights })
                 this.tlpAboutUs.SetColumnSpan(l_Ctrl, 2);
             foreach (Control l_Ctrl in this.tlpAboutUs.Controls)
                 l_Ctrl.Dock = DockStyle.Fill;
@@ -78,11 +77,10 @@ namespace MailBackup.View
             this.tlpAboutUs.Font = new System.Drawing.Font("Segoe UI", 11.25F);
             this.tlpAboutUs.ForeColor = System.Drawing.Color.FromArgb(92, 92, 92);
             this.tlpAboutUs.Name = "tlpAboutUs";
-            this.tlpAboutUs.Padding = new Padding(0, 0, 0, 10);
-            this.tlpAboutUs.RowCount = 10;
+            this.tlpAboutUs.Padding = new Padding(20, 10, 20, 10);
+            this.tlpAboutUs.RowCount = 9;
             this.tlpAboutUs.RowStyles.Add(new RowStyle(SizeType.Absolute, 40F));
-            this.tlpAboutUs.RowStyles.Add(new RowStyle(SizeType.Absolute, 40F));
-            for (int l_Row = 2; l_Row < 7; l_Row++)
+            for (int l_Row = 1; l_Row < 6; l_Row++)
                 this.tlpAboutUs.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
             this.tlpAboutUs.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tlpAboutUs.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
@@ -91,6 +89,8 @@ namespace MailBackup.View
             // lblAboutUs
             // 
             this.lblAboutUs.BackgroundImageLayout = ImageLayout.Stretch;
+            this.lblAboutUs.Dock = DockStyle.Top;
+            this.lblAboutUs.Height = 32;
             this.lblAboutUs.Font = new System.Drawing.Font("Segoe UI", 12.75F);
             this.lblAboutUs.Name = "lblAboutUs";
             // 
@@ -98,40 +98,32 @@ namespace MailBackup.View
             // 
             this.lblAppName.Font = new System.Drawing.Font("Segoe UI Semibold", 14F, System.Drawing.FontStyle.Bold);
             this.lblAppName.Name = "lblAppName";
-            this.lblAppName.Padding = new Padding(20, 0, 0, 0);
             // 
             // lblWarningContent
             // 
             this.lblWarningContent.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.lblWarningContent.Name = "lblWarningContent";
-            this.lblWarningContent.Padding = new Padding(20, 0, 20, 0);
             this.lblWarningContent.WordWrap = true;
             // 
             // remaining labels and links
             // 
             this.lnkLblAppName.Name = "lnkLblAppName";
-            this.lnkLblAppName.Padding = new Padding(20, 0, 0, 0);
             this.lblBlog.Name = "lblBlog";
-            this.lblBlog.Padding = new Padding(20, 0, 0, 0);
             this.lnkLblBlog.Name = "lnkLblBlog";
             this.lblFaqs.Name = "lblFaqs";
-            this.lblFaqs.Padding = new Padding(20, 0, 0, 0);
             this.lnkLblFaqs.Name = "lnkLblFaqs";
             this.lblSupport.Name = "lblSupport";
-            this.lblSupport.Padding = new Padding(20, 0, 0, 0);
             this.lnkLblSupport.Name = "lnkLblSupport";
             this.lblTicket.Name = "lblTicket";
-            this.lblTicket.Padding = new Padding(20, 0, 0, 0);
             this.lblCopyRights.Name = "lblCopyRights";
-            this.lblCopyRights.Padding = new Padding(20, 0, 0, 0);
             this.lnkLblCoreData.Name = "lnkLblCoreData";
-            this.lnkLblCoreData.Padding = new Padding(20, 0, 0, 0);
             this.lnkLblPrinovex.Name = "lnkLblPrinovex";
             // 
             // AboutUs
             // 
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.tlpAboutUs);
+            this.Controls.Add(this.lblAboutUs);
             this.Name = "AboutUs";
             this.Size = new System.Drawing.Size(909, 535);
             this.Load += new System.EventHandler(this.AboutUs_Load);

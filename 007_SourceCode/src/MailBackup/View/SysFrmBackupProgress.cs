@@ -13,10 +13,10 @@ namespace MailBackup.View
     {
         #region Private Member Variables
         private const string CLASS_NAME = "SysFrmBackupProgress";
+        private static readonly string[] COUNT_TITLES = { "COUNT_TITLE_MAIL", "COUNT_TITLE_CALENDAR", "COUNT_TITLE_CONTACT", "COUNT_TITLE_DOCUMENT" };
         private ViewDTO m_ObjViewDTO = null;
         private SysFrmBackupProgressPresenter m_ObjProgressPresenter = null;
         private DateTime m_DtStartTime = DateTime.MinValue;
-        private int m_iFolderStartCount = 0;
         private float m_fPercentage = 0;
         private bool m_bIsPaused = false;
         private string m_strPauseText = string.Empty;
@@ -90,7 +90,6 @@ namespace MailBackup.View
         {
             History l_ObjRecord = m_ObjViewDTO.m_ObjCurrentRecord;
             m_DtStartTime = m_ObjViewDTO.m_ObjSysFrmBackupOptionDTO.m_DtStartDownloadTime;
-            m_iFolderStartCount = l_ObjRecord.EmailCount;
             m_fPercentage = Math.Min(l_ObjRecord.Percentage, 100);
             m_bIsPaused = false;
             pbProgress.Value = (int)m_fPercentage;
@@ -100,6 +99,9 @@ namespace MailBackup.View
             lblCurrentFolderValue.Text = string.Empty;
             lblDestinationPathValue.Text = l_ObjRecord.DestinationPath;
             dgvItems.Rows.Clear();
+            int[] l_Counts = { l_ObjRecord.EmailCount, l_ObjRecord.CalendarCount, l_ObjRecord.ContactCount, l_ObjRecord.DocumentCount };
+            for (int l_Index = 0; l_Index < COUNT_TITLES.Length; l_Index++)
+                dgvItems.Rows.Add(Common.Common.GetResourceManager().GetString(COUNT_TITLES[l_Index], AppSettings.AppLanguage), l_Counts[l_Index]);
             dgvItems.Width = dgvChangedFiles.Right - dgvItems.Left;
             dgvChangedFiles.Visible = false;
             btnPause.Text = m_strPauseText;
@@ -137,26 +139,31 @@ namespace MailBackup.View
             {
                 lblCurrentFolderValue.Text = (string)p_FolderObj;
                 lblDestinationPathValue.Text = m_ObjViewDTO.m_ObjCurrentRecord.DestinationPath;
-                m_iFolderStartCount = Convert.ToInt32(lblCountValue.Text);
-                dgvItems.Rows.Add(p_FolderObj, 0);
             });
         }
 
         /// <summary>
-        /// Counts an exported mail (the entry carries the running total, including a resumed backup's earlier mails).
+        /// Counts an exported item (the entry carries the running total of its kind, including a resumed backup's earlier items).
         /// </summary>
         private void m_ObjProgressPresenter_OnItemFound(object p_ItemObj)
         {
             EntryFound l_ObjEntry = (EntryFound)p_ItemObj;
-            if (l_ObjEntry.m_enmDownloadType != DOWNLOAD_TYPE.EMAIL)
-                return;
-            m_ObjViewDTO.m_ObjCurrentRecord.EmailCount = l_ObjEntry.m_iEntryCnt;
+            History l_ObjRecord = m_ObjViewDTO.m_ObjCurrentRecord;
+            switch (l_ObjEntry.m_enmDownloadType)
+            {
+                case DOWNLOAD_TYPE.EMAIL: l_ObjRecord.EmailCount = l_ObjEntry.m_iEntryCnt; break;
+                case DOWNLOAD_TYPE.CALENDER: l_ObjRecord.CalendarCount = l_ObjEntry.m_iEntryCnt; break;
+                case DOWNLOAD_TYPE.CONTACT: l_ObjRecord.ContactCount = l_ObjEntry.m_iEntryCnt; break;
+                case DOWNLOAD_TYPE.DOCUMENT: l_ObjRecord.DocumentCount = l_ObjEntry.m_iEntryCnt; break;
+            }
             RunOnUIThread(delegate
             {
-                lblCountValue.Text = l_ObjEntry.m_iEntryCnt.ToString();
-                lblRateValue.Text = m_ObjProgressPresenter.CalculateRate(m_DtStartTime, l_ObjEntry.m_iEntryCnt);
-                if (dgvItems.Rows.Count > 0)
-                    dgvItems.Rows[dgvItems.Rows.Count - 1].Cells[1].Value = l_ObjEntry.m_iEntryCnt - m_iFolderStartCount;
+                dgvItems.Rows[(int)l_ObjEntry.m_enmDownloadType - 1].Cells[1].Value = l_ObjEntry.m_iEntryCnt;
+                if (l_ObjEntry.m_enmDownloadType == DOWNLOAD_TYPE.EMAIL)
+                {
+                    lblCountValue.Text = l_ObjEntry.m_iEntryCnt.ToString();
+                    lblRateValue.Text = m_ObjProgressPresenter.CalculateRate(m_DtStartTime, l_ObjEntry.m_iEntryCnt);
+                }
             });
         }
 

@@ -67,6 +67,7 @@ namespace MailBackup.View
             this.lblInternalBandwidth.SetBounds(20, 50, 220, 26);
             this.nudInternalBW.Maximum = new decimal(1000000);
             this.nudInternalBW.SetBounds(250, 50, 100, 26);
+            this.lblUnit.SetBounds(360, 50, 100, 26);
             // 
             // time slot input
             // 
@@ -83,7 +84,6 @@ namespace MailBackup.View
             this.lblThrottlingVal.SetBounds(390, 150, 150, 26);
             this.nudThrottleVal.Maximum = new decimal(1000000);
             this.nudThrottleVal.SetBounds(545, 150, 80, 26);
-            this.lblUnit.SetBounds(630, 150, 60, 26);
             this.btnAdd.FlatStyle = FlatStyle.Flat;
             this.btnAdd.SetBounds(770, 146, 110, 32);
             this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);

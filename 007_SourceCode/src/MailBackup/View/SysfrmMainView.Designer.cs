@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 namespace MailBackup
 {
     partial class SysfrmMainView
@@ -77,6 +75,7 @@ namespace MailBackup
             this.tsBtnBuy.Name = "tsBtnBuy";
             this.tsBtnBuy.Click += new System.EventHandler(this.tsBtnWebsite_Click);
             this.tsBtnActivate.Name = "tsBtnActivate";
+            this.tsBtnActivate.Click += new System.EventHandler(this.tsBtnActivate_Click);
             this.tsBtnLogout.Enabled = false;
             this.tsBtnLogout.Name = "tsBtnLogout";
             this.tsBtnLogout.Click += new System.EventHandler(this.tsBtnLogout_Click);

@@ -150,19 +150,33 @@ namespace MailBackup
         }
 
         /// <summary>
+        /// Opens the activation dialog (its constructor shows it modally).
+        /// </summary>
+        private void tsBtnActivate_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new LicenseModule.MainClass();
+            }
+            catch (Exception ex)
+            {
+                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "tsBtnActivate_Click", ex);
+            }
+        }
+
+        /// <summary>
         /// Logs out (asking first while a backup runs) and goes back to the login screen.
         /// </summary>
         private void tsBtnLogout_Click(object sender, EventArgs e)
         {
             try
             {
-                if (m_ObjNavigator.CheckIsExporting())
-                {
-                    if (DialogResult.Yes != Messages.ShowAlert(AppSettings.ProductTitle, "A backup is in progress. Do you want to stop it and logout?", Messages.Choice.YESNO, Messages.IconType.QUESTION))
-                        return;
-                    Constants.IsLogOut = true;
-                }
+                if (m_ObjNavigator.CheckIsExporting() && DialogResult.Yes != Messages.ShowAlert(AppSettings.ProductTitle,
+                    "A backup is in progress. Do you want to stop it and logout?", Messages.Choice.YESNO, Messages.IconType.QUESTION))
+                    return;
+                Constants.IsLogOut = true;
                 m_ObjMainViewPresenter.SaveRecentHisoryDetails();
+                m_ObjManager.ResetUserQueue();
                 m_ObjNavigator.ResetAllUserControls();
                 lblUserName.Text = string.Empty;
                 tsBtnHome.Enabled = tsBtnBackup.Enabled = tsBtnPreferences.Enabled = tsBtnLogout.Enabled = false;

@@ -209,7 +209,7 @@ namespace MailBackup.Presenter
                           + Convert.ToInt32(history.IsCalendarSelect) + ","
                           + Convert.ToInt32(history.IsContactSelect) + ","
                           + Convert.ToInt32(history.IsDocumentSelect) + ","
-                          + history.IncrementVal + ","
+                          + history.IncrementVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + ","
                           + Convert.ToInt32(history.IsDeleteAfterDownload) + ")";
                         managerObject.ExecuteQuery(query, managerObject.m_oSQLiteConnection);
                     }

@@ -434,8 +434,8 @@ namespace MailBackup.View
             MethodInvoker mivoker = null, mi = null;
             try
             {
-                lblInvalidCredentials.Invoke(mivoker = () => lblInvalidCredentials.Text = p_Message);
-                lblInvalidCredentials.Invoke(mi = () => { lblInvalidCredentials.Visible = true; });                
+                Invoke(mivoker = () => lblInvalidCredentials.Text = p_Message);
+                Invoke(mi = () => { lblInvalidCredentials.Visible = true; });                
             }
             catch (Exception ex)
             {

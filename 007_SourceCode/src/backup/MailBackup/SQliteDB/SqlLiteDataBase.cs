@@ -366,6 +366,7 @@ namespace MailBackup.Model
                     l_oHistoryDetail.m_LastDocumentId = (string)l_Reader["LastDocumentID"];
                     l_oHistoryDetail.m_LastEmailID = (string)l_Reader["LastEmailID"];
                     l_oHistoryDetail.m_ExportType = (Int32)l_Reader["ExportType"];
+                    l_oHistoryDetail.m_IsDeleteAfterDownload = (bool)l_Reader["IsDeleteAfterDownload"];
                 }
             }
             catch (Exception exp)
@@ -461,5 +462,9 @@ namespace MailBackup.Model
         internal string m_LastContactId;
         internal string m_LastDocumentId;
         internal int m_ExportType;
+        /// <summary>
+        /// Delete after download checkbox is selected or not
+        /// </summary>
+        internal bool m_IsDeleteAfterDownload;
     }
 }
