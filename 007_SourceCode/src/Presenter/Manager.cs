@@ -539,7 +539,11 @@ namespace MailBackup.Presenter
                     lock (m_PauseLock)
                     {
                         if (!p_IsPause && m_WriterThread != null)
+                        {
                             m_WriterThread.Join();
+                            //mails the reader handed over after the writer ended are written first: the folder requested again deletes their temp EML
+                            DeQueItems();
+                        }
                         m_ObjReaderMang.PauseDownloading(p_IsPause);
                         if (!p_IsPause)
                             StartWriterThread();
