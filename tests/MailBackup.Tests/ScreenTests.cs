@@ -218,14 +218,16 @@ namespace MailBackup.Tests
 
         /// <summary>
         /// Goes on as the login screen does after a successful login without history (the Login button's reset of the
-        /// export state, the user name in the DTO, then the backup options screen), without contacting the server.
+        /// export state, the user name in the DTO, the history check, then the backup options screen), without contacting the server.
         /// </summary>
         private static void LogIn(SysfrmMainView p_ObjMain, string p_strUser)
         {
             Application.DoEvents();
             Constants.IsExporting = Constants.IsComplete = false;
             Dto(p_ObjMain).m_ObjSysFrmLoginInfoDTO.m_strUserName = p_strUser;
-            Field<SysFrmLoginInfoPresenter>(Body(p_ObjMain), "m_ObjLoginInfoPresenter").LoadBackupOptionView();
+            SysFrmLoginInfoPresenter l_ObjPresenter = Field<SysFrmLoginInfoPresenter>(Body(p_ObjMain), "m_ObjLoginInfoPresenter");
+            Assert.False(l_ObjPresenter.CheckRecentHistory(p_strUser, Dto(p_ObjMain)));
+            l_ObjPresenter.LoadBackupOptionView();
             Application.DoEvents();
         }
 
