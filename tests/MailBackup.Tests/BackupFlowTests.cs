@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MailBackup.Common;
@@ -32,7 +31,7 @@ namespace MailBackup.Tests
         [Fact]
         public void BackupReachesItsCompletedStateWithItsFilesClosed()
         {
-            string l_strDest = NewDestination();
+            string l_strDest = ReaderTests.NewDestination();
             try
             {
                 using (App l_ObjApp = new App())
@@ -59,7 +58,7 @@ namespace MailBackup.Tests
         [Fact]
         public void PauseThenResumeWritesEachMailOnce()
         {
-            string l_strDest = NewDestination();
+            string l_strDest = ReaderTests.NewDestination();
             try
             {
                 using (App l_ObjApp = new App())
@@ -68,7 +67,7 @@ namespace MailBackup.Tests
                     l_ObjApp.SetThrottling(20, 10);   // 2 kbps: under a second a mail
                     l_ObjApp.StartBackup("rbEML", l_strDest, false, "INBOX", "[Gmail]/Sent Mail");
                     Assert.True(ReaderTests.WaitFor(() => l_ObjApp.Count >= 1, 30), "no mail written");
-                    Button l_ObjPause = Field<Button>(l_ObjApp.View<SysFrmBackupProgress>(), "btnPause");
+                    Button l_ObjPause = ScreenTests.Field<Button>(l_ObjApp.View<SysFrmBackupProgress>(), "btnPause");
 
                     l_ObjPause.PerformClick();
                     Assert.True(ReaderTests.WaitFor(() => l_ObjApp.Statuses.Contains(Common.Common.DOWNLOAD_PAUSE) && !l_ObjApp.WriterThread.IsAlive, 30), "not paused");
@@ -93,7 +92,7 @@ namespace MailBackup.Tests
         public void BackupClosedMidwayIsListedInHistoryAndResumedToItsEnd()
         {
             string l_strFolder = NewScratchFolder(3);
-            string l_strDest = NewDestination();
+            string l_strDest = ReaderTests.NewDestination();
             try
             {
                 using (App l_ObjApp = new App())
@@ -114,7 +113,7 @@ namespace MailBackup.Tests
                     Assert.NotNull(l_ObjHistory);
                     SysFrmProgress l_ObjRow = Descendants(l_ObjHistory).OfType<SysFrmProgress>().First();
                     Assert.Contains(Descendants(l_ObjHistory), c => c is Label && c.Text == l_strDest + "\\" + USER);
-                    Field<Button>(l_ObjRow, "btnResume").PerformClick();
+                    ScreenTests.Field<Button>(l_ObjRow, "btnResume").PerformClick();
                     l_ObjApp.WaitForCompletion();
 
                     Assert.Equal(3, l_ObjApp.Count);
@@ -133,7 +132,7 @@ namespace MailBackup.Tests
         public void DeleteAfterDownloadEmptiesTheBackedUpFolderOnTheServer()
         {
             string l_strFolder = NewScratchFolder(2);
-            string l_strDest = NewDestination();
+            string l_strDest = ReaderTests.NewDestination();
             try
             {
                 using (App l_ObjApp = new App())
@@ -168,7 +167,7 @@ namespace MailBackup.Tests
 
         private static TimeSpan TimedInboxBackup(bool p_bThrottled)
         {
-            string l_strDest = NewDestination();
+            string l_strDest = ReaderTests.NewDestination();
             try
             {
                 using (App l_ObjApp = new App())
@@ -205,16 +204,16 @@ namespace MailBackup.Tests
             {
                 Main.Show();
                 Application.DoEvents();
-                Manager = Field<Manager>(Main, "m_ObjManager");
-                Navigator = Field<Navigator>(Main, "m_ObjNavigator");
+                Manager = ScreenTests.Field<Manager>(Main, "m_ObjManager");
+                Navigator = ScreenTests.Field<Navigator>(Main, "m_ObjNavigator");
                 Manager.OnDownloadCompleted += () => Completed = true;
                 Manager.OnItemFound += p => Count = ((EntryFound)p).m_iEntryCnt;
                 Manager.OnUpdateStatus += p => { lock (Statuses) Statuses.Add(p); };
             }
 
-            internal ViewDTO Dto { get { return Field<ViewDTO>(Navigator, "m_ObjViewDTO"); } }
+            internal ViewDTO Dto { get { return ScreenTests.Field<ViewDTO>(Navigator, "m_ObjViewDTO"); } }
 
-            internal Thread WriterThread { get { return Field<Thread>(Manager, "m_WriterThread"); } }
+            internal Thread WriterThread { get { return ScreenTests.Field<Thread>(Manager, "m_WriterThread"); } }
 
             /// <summary>The view the main window shows.</summary>
             internal T View<T>() where T : Control
@@ -229,7 +228,7 @@ namespace MailBackup.Tests
             internal void LogIn()
             {
                 Hashtable l_HTFolders = null;
-                SysFrmLoginInfoPresenter l_ObjPresenter = Field<SysFrmLoginInfoPresenter>(View<SysFrmLoginInfo>(), "m_ObjLoginInfoPresenter");
+                SysFrmLoginInfoPresenter l_ObjPresenter = ScreenTests.Field<SysFrmLoginInfoPresenter>(View<SysFrmLoginInfo>(), "m_ObjLoginInfoPresenter");
                 l_ObjPresenter.OnFolderList += p => l_HTFolders = p;
                 Dto.m_ObjSysFrmLoginInfoDTO.m_strPassword = "secret";   // as the Login button does
                 object l_ObjWorker = new BackgroundWorker();
@@ -250,12 +249,12 @@ namespace MailBackup.Tests
                 Navigator.NavigateToView(ViewNames.SysFrmThrottlingOption, Manager);
                 SysFrmThrottlingOption l_ObjView = View<SysFrmThrottlingOption>();
                 Application.DoEvents();
-                Field<NumericUpDown>(l_ObjView, "nudInternalBW").Value = p_decInternalBW;
-                Field<DateTimePicker>(l_ObjView, "dtpFrom").Value = DateTime.Today;
-                Field<DateTimePicker>(l_ObjView, "dtpTo").Value = DateTime.Today.AddDays(1).AddSeconds(-1);
-                Field<NumericUpDown>(l_ObjView, "nudThrottleVal").Value = p_decThrottleValue;
-                Field<Button>(l_ObjView, "btnAdd").PerformClick();
-                Field<Button>(l_ObjView, "btnOk").PerformClick();
+                ScreenTests.Field<NumericUpDown>(l_ObjView, "nudInternalBW").Value = p_decInternalBW;
+                ScreenTests.Field<DateTimePicker>(l_ObjView, "dtpFrom").Value = DateTime.Today;
+                ScreenTests.Field<DateTimePicker>(l_ObjView, "dtpTo").Value = DateTime.Today.AddDays(1).AddSeconds(-1);
+                ScreenTests.Field<NumericUpDown>(l_ObjView, "nudThrottleVal").Value = p_decThrottleValue;
+                ScreenTests.Field<Button>(l_ObjView, "btnAdd").PerformClick();
+                ScreenTests.Field<Button>(l_ObjView, "btnOk").PerformClick();
                 Application.DoEvents();
             }
 
@@ -266,16 +265,16 @@ namespace MailBackup.Tests
             {
                 Navigator.NavigateToView(ViewNames.SysFrmBackupOption, Manager);   // the toolbar's Backup button
                 SysFrmBackupOption l_ObjView = View<SysFrmBackupOption>();
-                Field<CheckBox>(l_ObjView, "chkMails").Checked = true;
-                Field<RadioButton>(l_ObjView, p_strFormat).Checked = true;
-                Field<CheckBox>(l_ObjView, "chkDeleteAfterDownload").Checked = p_bDeleteAfterDownload;
-                Field<CheckBox>(l_ObjView, "chkApplyFilter").Checked = true;
-                Field<Control>(l_ObjView, "txtDestination").Text = p_strDest;
-                List<TreeNode> l_LstNodes = Field<List<TreeNode>>(l_ObjView, "m_LstFolderNodes");
+                ScreenTests.Field<CheckBox>(l_ObjView, "chkMails").Checked = true;
+                ScreenTests.Field<RadioButton>(l_ObjView, p_strFormat).Checked = true;
+                ScreenTests.Field<CheckBox>(l_ObjView, "chkDeleteAfterDownload").Checked = p_bDeleteAfterDownload;
+                ScreenTests.Field<CheckBox>(l_ObjView, "chkApplyFilter").Checked = true;
+                ScreenTests.Field<Control>(l_ObjView, "txtDestination").Text = p_strDest;
+                List<TreeNode> l_LstNodes = ScreenTests.Field<List<TreeNode>>(l_ObjView, "m_LstFolderNodes");
                 Assert.Subset(new HashSet<string>(l_LstNodes.Select(n => ((Folder)n.Tag).m_objFolderID.m_strFolderID)), new HashSet<string>(p_Folders));
                 l_LstNodes.ForEach(n => n.Checked = false);
                 l_LstNodes.Where(n => p_Folders.Contains(((Folder)n.Tag).m_objFolderID.m_strFolderID)).ToList().ForEach(n => n.Checked = true);
-                Field<Button>(l_ObjView, "btnStart").PerformClick();
+                ScreenTests.Field<Button>(l_ObjView, "btnStart").PerformClick();
                 Assert.NotNull(View<SysFrmBackupProgress>());
             }
 
@@ -297,19 +296,9 @@ namespace MailBackup.Tests
             }
         }
 
-        private static T Field<T>(object p_Obj, string p_strName)
-        {
-            return (T)p_Obj.GetType().GetField(p_strName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p_Obj);
-        }
-
         private static IEnumerable<Control> Descendants(Control p_Root)
         {
             return p_Root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-        }
-
-        private static string NewDestination()
-        {
-            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mb-flow-" + Guid.NewGuid().ToString("N"))).FullName;
         }
 
         /// <summary>The EML files of a backup as "&lt;folder&gt;/&lt;subject&gt;", each checked against its subject.</summary>

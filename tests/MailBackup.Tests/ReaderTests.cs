@@ -144,9 +144,9 @@ namespace MailBackup.Tests
             Directory.Delete(p_strDest, true);
         }
 
-        private static string NewDestination()
+        internal static string NewDestination()
         {
-            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mb-eml-" + Guid.NewGuid().ToString("N"))).FullName;
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mb-" + Guid.NewGuid().ToString("N"))).FullName;
         }
 
         /// <summary>

@@ -261,7 +261,7 @@ namespace MailBackup.Tests
 
         private static ViewDTO Dto(SysfrmMainView p_ObjMain) => Field<ViewDTO>(Field<Navigator>(p_ObjMain, "m_ObjNavigator"), "m_ObjViewDTO");
 
-        private static T Field<T>(object p_Obj, string p_strName) =>
+        internal static T Field<T>(object p_Obj, string p_strName) =>
             (T)p_Obj.GetType().GetField(p_strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(p_Obj);
 
         /// <summary>Raises an event of the object on a worker thread, as the reader, writer and login workers do.</summary>
