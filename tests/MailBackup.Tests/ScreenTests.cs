@@ -45,6 +45,16 @@ namespace MailBackup.Tests
                 Assert.NotSame(l_ObjFirstLogin, Body(l_ObjMain));
                 Assert.Equal(string.Empty, Button(l_ObjMain, "lblUserName").Text);
                 Assert.False(Button(l_ObjMain, "tsBtnBackup").Enabled || Button(l_ObjMain, "tsBtnLogout").Enabled);
+
+                // a second login at the server in this window, its folder list in before the login screen opens the backup options
+                bool l_bListed = false;
+                Field<Navigator>(l_ObjMain, "m_ObjNavigator").OnFolderListFound += l => l_bListed = true;
+                object l_ObjWorker = null;
+                Dto(l_ObjMain).m_ObjSysFrmLoginInfoDTO.m_strPassword = "secret";
+                Assert.True(Field<SysFrmLoginInfoPresenter>(Body(l_ObjMain), "m_ObjLoginInfoPresenter").ValidateUser(USER, "secret", false, ref l_ObjWorker));
+                Assert.True(ReaderTests.WaitFor(() => l_bListed, 30), "no folder list");
+                LogIn(l_ObjMain, USER);
+                Assert.Equal(new[] { "INBOX", "[Gmail]" }, Field<TreeView>(Body(l_ObjMain), "tvFolders").Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
 

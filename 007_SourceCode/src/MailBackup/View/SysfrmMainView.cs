@@ -18,6 +18,7 @@ namespace MailBackup
         private Manager m_ObjManager = null;
         private Navigator m_ObjNavigator = null;
         private SysFrmMainViewPresenter m_ObjMainViewPresenter = null;
+        private Hashtable m_HTPendingFolderList = null;
         #endregion
 
         #region Properties
@@ -76,6 +77,11 @@ namespace MailBackup
                 l_ObjView.Dock = DockStyle.Fill;
                 pnlBody.Controls.Clear();
                 pnlBody.Controls.Add(l_ObjView);
+                if (m_HTPendingFolderList != null && l_ObjView is SysFrmBackupOption)
+                {
+                    ((SysFrmBackupOption)l_ObjView).LoadFolderList(m_HTPendingFolderList);
+                    m_HTPendingFolderList = null;
+                }
             }
             catch (Exception ex)
             {
@@ -93,7 +99,8 @@ namespace MailBackup
         }
 
         /// <summary>
-        /// Hands the folder list (raised on a worker thread) to the backup options view on the UI thread.
+        /// Hands the folder list (raised on a worker thread) to the backup options view on the UI thread,
+        /// or keeps it for that view when the login screen has not opened it yet.
         /// </summary>
         private void m_ObjNavigator_OnFolderListFound(Hashtable p_HTFolderList)
         {
@@ -104,6 +111,8 @@ namespace MailBackup
                     SysFrmBackupOption l_ObjBackupOption = m_ObjNavigator.LookUpInHashTable(ViewNames.SysFrmBackupOption) as SysFrmBackupOption;
                     if (l_ObjBackupOption != null)
                         l_ObjBackupOption.LoadFolderList(p_HTFolderList);
+                    else
+                        m_HTPendingFolderList = p_HTFolderList;
                 });
             }
             catch (Exception ex)
