@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
@@ -50,6 +52,16 @@ namespace MailBackup
                 Process[] colProcesses = Process.GetProcessesByName(strAppName);
                 if (colProcesses.Length > 1)
                     blnRunning = true;
+                else if (Type.GetType("Mono.Runtime") != null)
+                {
+                    // Mono lists another running MailBackup.exe under the runtime's own name: find the exe on its command line
+                    Process objCurrent = Process.GetCurrentProcess();
+                    foreach (Process objProcess in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(objCurrent.MainModule.FileName)))
+                    {
+                        if (objProcess.Id != objCurrent.Id && File.ReadAllText("/proc/" + objProcess.Id + "/cmdline").Split('\0').Any(a => Path.GetFileName(a) == Path.GetFileName(Application.ExecutablePath)))
+                            blnRunning = true;
+                    }
+                }
             }
             catch (Exception objExp)
             {
