@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using MailBackup.Common;
+using MailBackup.Model;
 using MailBackup.Presenter;
 using MailBackup.View;
 using MimeKit;
@@ -44,14 +45,32 @@ namespace MailBackup.Tests
         }
 
         [Fact]
-        public void RightPasswordListsTheAccountsFolders()
+        public void RightPasswordListsTheAccountsFoldersAndRemembersTheCredentials()
         {
-            Hashtable l_HTFolders = LogIn(new Manager(), new ViewDTO());
+            SqlLiteDataBase l_ObjDb = SqlLiteDataBase.GetInstance();
+            try
+            {
+                Hashtable l_HTFolders = LogIn(new Manager(), new ViewDTO(), true);
 
-            string[] l_Names = l_HTFolders.Values.Cast<Folder>().Select(f => f.m_objFolderID.m_strFolderID).ToArray();
-            Assert.Contains("INBOX", l_Names);
-            Assert.Contains("[Gmail]/Sent Mail", l_Names);
-            Assert.Contains("[Gmail]/Trash", l_Names);
+                string[] l_Names = l_HTFolders.Values.Cast<Folder>().Select(f => f.m_objFolderID.m_strFolderID).ToArray();
+                Assert.Contains("INBOX", l_Names);
+                Assert.Contains("[Gmail]/Sent Mail", l_Names);
+                Assert.Contains("[Gmail]/Trash", l_Names);
+
+                // Remember me: the next start's login screen is filled in
+                using (SysfrmMainView l_ObjMain = new SysfrmMainView("a", "b"))
+                {
+                    l_ObjMain.Show();
+                    Application.DoEvents();
+                    Assert.Equal(USER, StartTests.Find<Control>(l_ObjMain, "txtUserName").Text);
+                    Assert.Equal("secret", StartTests.Find<Control>(l_ObjMain, "txtPassword").Text);
+                    Assert.True(StartTests.Find<CheckBox>(l_ObjMain, "ckbRememberCred").Checked);
+                }
+            }
+            finally
+            {
+                l_ObjDb.ExecuteQuery(l_ObjDb.m_DeleteFromLogin, l_ObjDb.m_oSQLiteConnection);
+            }
         }
 
         [Fact]
@@ -59,7 +78,7 @@ namespace MailBackup.Tests
         {
             Manager l_ObjManager = new Manager();
             ViewDTO l_ObjViewDTO = new ViewDTO();
-            Hashtable l_HTFolders = LogIn(l_ObjManager, l_ObjViewDTO);
+            Hashtable l_HTFolders = LogIn(l_ObjManager, l_ObjViewDTO, false);
             int l_iCount = 0;
             l_ObjManager.OnItemFound += e => l_iCount = ((EntryFound)e).m_iEntryCnt;
             string l_strDest = NewDestination();
@@ -153,7 +172,7 @@ namespace MailBackup.Tests
         /// Logs in with the right password as the login screen does (its worker calls ValidateUser) and returns the folder list
         /// the presenter hands on when the mailbox is read.
         /// </summary>
-        private static Hashtable LogIn(Manager p_ObjManager, ViewDTO p_ObjViewDTO)
+        private static Hashtable LogIn(Manager p_ObjManager, ViewDTO p_ObjViewDTO, bool p_bRememberMe)
         {
             Hashtable l_HTFolders = null;
             Navigator l_ObjNavigator = new Navigator();
@@ -164,7 +183,7 @@ namespace MailBackup.Tests
                 l_ObjPresenter.OnFolderList += p => l_HTFolders = p;
                 p_ObjViewDTO.m_ObjSysFrmLoginInfoDTO.m_strPassword = "secret";
                 object l_ObjWorker = new BackgroundWorker();
-                Assert.True(l_ObjPresenter.ValidateUser(USER, "secret", false, ref l_ObjWorker));
+                Assert.True(l_ObjPresenter.ValidateUser(USER, "secret", p_bRememberMe, ref l_ObjWorker));
                 Assert.True(WaitFor(() => l_HTFolders != null, 30), "no folder list");
             }
             return l_HTFolders;

@@ -181,6 +181,22 @@ namespace MailBackup.Tests
                 Assert.Equal(AppSettings.ProductTitle + " " + AppSettings.VersionSequence, StartTests.Find<Control>(l_ObjView, "lblAppName").Text);
                 Assert.Equal(AppSettings.ProductWebsite, StartTests.Find<Control>(l_ObjView, "lnkLblAppName").Text);
             }
+
+            // the single-user Google Apps edition links its site too
+            using (SysfrmMainView l_ObjMain = new SysfrmMainView("a", "b"))
+            {
+                l_ObjMain.Show();
+                Application.DoEvents();
+                Constants.ProductName = Product.SingleUserGoogleApps;
+                try
+                {
+                    Assert.Equal(AppSettings.ProductWebsite, StartTests.Find<Control>(Click(l_ObjMain, "tsBtnAboutUs"), "lnkLblAppName").Text);
+                }
+                finally
+                {
+                    Constants.ProductName = Product.GmailBackup;
+                }
+            }
         }
 
         [Fact]
@@ -218,6 +234,10 @@ namespace MailBackup.Tests
                     Assert.Equal("40 %", StartTests.Find<Control>(l_ObjRow, "lblPercentage").Text);
                     Assert.True(StartTests.Find<Control>(l_ObjRow, "btnResume").Visible);
                 }
+
+                // a statement that SQLite refuses is not reported as done
+                SqlLiteDataBase l_ObjDb = SqlLiteDataBase.GetInstance();
+                Assert.False(l_ObjDb.ExecuteQuery("insert into NoSuchTable values(1)", l_ObjDb.m_oSQLiteConnection));
             }
             finally
             {

@@ -56,6 +56,23 @@ namespace MailBackup.Tests
             }
         }
 
+        [Fact]
+        public void EmlOfAFolderPathNearTheLengthLimitIsKeptUnderTheDestination()
+        {
+            string l_strRoot = NewDestination(ExportType.EML);
+            // <user>\INBOX 236 characters long, <user>\[Gmail]\Sent Mail 248: both subjects make a file path over 248
+            string l_strDest = l_strRoot + "/" + new string('d', 236 - l_strRoot.Length - USER.Length - 8);
+            try
+            {
+                Assert.Equal(2, Write(ExportType.EML, l_strDest, null, (0, "Hello you"), (1, "Hi")));
+                Assert.Equal(new[] { "Hello you", "Hi" }, Directory.GetFiles(l_strDest + "/" + USER, "*.eml", SearchOption.AllDirectories).Select(f => MimeMessage.Load(f).Subject).OrderBy(s => s, StringComparer.Ordinal));
+            }
+            finally
+            {
+                Directory.Delete(l_strRoot, true);
+            }
+        }
+
         /// <summary>
         /// Writes the mails (folder index in FOLDERS, subject) into &lt;dest&gt;\&lt;user&gt; as Manager drives WritingManager
         /// (CreateWriterObject / WriteMailbox / DeQueItems), the mails as the reader gives them (folder path \&lt;mailbox&gt;\&lt;folder&gt;,

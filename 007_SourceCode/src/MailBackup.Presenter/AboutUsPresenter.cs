@@ -34,7 +34,7 @@ namespace MailBackup.Presenter
             {
                 SetGmailProductWebsite();
             }
-            else if (MailBackup.Common.Constants.ProductName == MailBackup.Common.Product.GmailBackup)
+            else if (MailBackup.Common.Constants.ProductName == MailBackup.Common.Product.SingleUserGoogleApps)
             {
                 SetSingleUserGAppsProductWebsite(); 
             }

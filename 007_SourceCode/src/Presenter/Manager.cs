@@ -883,6 +883,7 @@ namespace MailBackup.Presenter
                     catch (Exception ex)
                     {
                         MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "DeQueItems", ex.Message);
+                        obj = null;
                     }
 
                 }

@@ -2084,7 +2084,6 @@ namespace MailBackup.Model
                                             p_strVCFString += Environment.NewLine + "EMAIL;INTERNET;ENCODING=QUOTED-PRINTABLE:" + TotalStrArray[p].TrimEnd('\0');
                                         }
                                     }
-                                    p_strVCFString += Environment.NewLine + "EMAIL;INTERNET;ENCODING=QUOTED-PRINTABLE:" + strTempString;
                                 }
                                 if (dr["IM Address"].ToString() != "")
                                 {

@@ -37,6 +37,11 @@ namespace MailBackup.Presenter
                 // to outer world and doesn't get re-thrown by the framework
                 Thread.ResetAbort();
             }
+            finally
+            {
+                // the work has ended: a later Abort must not reach the pool thread's next work
+                workerThread = null;
+            }
         }
 
         /// <summary>

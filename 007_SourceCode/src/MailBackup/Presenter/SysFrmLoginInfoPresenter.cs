@@ -209,9 +209,9 @@ namespace MailBackup.Presenter
 
                 }
                
-                switch (AppSettings.AppLanguage)
+                switch (AppSettings.AppLanguage.ToLower())
                 { 
-                    case "de-De":
+                    case "de-de":
 
                         m_ObjLoginInfoView.labelX_EN.Visible = false;
                         m_ObjLoginInfoView.labelX_PT.Visible = false;
@@ -234,7 +234,7 @@ namespace MailBackup.Presenter
                         }
                       
                         break;
-                    case "en-US":
+                    case "en-us":
                         m_ObjLoginInfoView.labelX_EN.Visible = true;
                         m_ObjLoginInfoView.labelX_PT.Visible = false;
                         m_ObjLoginInfoView.labelX_Ger.Visible = false;
@@ -299,7 +299,7 @@ namespace MailBackup.Presenter
                         }
                         break;
 
-                    case "pt-PT":
+                    case "pt-pt":
                         m_ObjLoginInfoView.labelX_EN.Visible = false;
                         m_ObjLoginInfoView.labelX_PT.Visible = true;
                         m_ObjLoginInfoView.labelX_Ger.Visible = false;
@@ -320,7 +320,7 @@ namespace MailBackup.Presenter
                         }
                         break;
 
-                    case "es-ES":
+                    case "es-es":
                         m_ObjLoginInfoView.labelX_EN.Visible = false;
                         m_ObjLoginInfoView.labelX_PT.Visible = false;
                         m_ObjLoginInfoView.labelX_Ger.Visible = false;

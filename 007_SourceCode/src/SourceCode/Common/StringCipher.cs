@@ -6,7 +6,8 @@ namespace MailBackup.Common
 {
     /// <summary>
     /// Encrypts strings (the remembered user name and password) with AES; the key is derived from a pass phrase
-    /// (PBKDF2), and the random salt and IV travel at the head of the base64 cipher text.
+    /// (PBKDF2), and the random salt and IV travel at the head of the cipher text, which is then protected for the
+    /// current user (DPAPI): a pass phrase in the program alone does not read it back.
     /// </summary>
     public static class StringCipher
     {
@@ -24,7 +25,7 @@ namespace MailBackup.Common
         /// </summary>
         /// <param name="p_strPlainText">Text to encrypt</param>
         /// <param name="p_strPassPhrase">Pass phrase</param>
-        /// <returns>Base64 of salt + IV + cipher</returns>
+        /// <returns>Base64 of salt + IV + cipher, protected for the current user</returns>
         public static string Encrypt(string p_strPlainText, string p_strPassPhrase)
         {
             byte[] l_Head = new byte[SALT_SIZE + IV_SIZE];
@@ -35,18 +36,26 @@ namespace MailBackup.Common
             byte[] l_Result = new byte[l_Head.Length + l_Cipher.Length];
             l_Head.CopyTo(l_Result, 0);
             l_Cipher.CopyTo(l_Result, l_Head.Length);
-            return Convert.ToBase64String(l_Result);
+            return Convert.ToBase64String(ProtectedData.Protect(l_Result, null, DataProtectionScope.CurrentUser));
         }
 
         /// <summary>
         /// Decrypts a text made by <see cref="Encrypt"/> with the same pass phrase.
         /// </summary>
-        /// <param name="p_strCipherText">Base64 of salt + IV + cipher</param>
+        /// <param name="p_strCipherText">Base64 of salt + IV + cipher, protected for the current user (or not, as saved before)</param>
         /// <param name="p_strPassPhrase">Pass phrase</param>
         /// <returns>The plain text</returns>
         public static string Decrypt(string p_strCipherText, string p_strPassPhrase)
         {
             byte[] l_Data = Convert.FromBase64String(p_strCipherText);
+            try
+            {
+                l_Data = ProtectedData.Unprotect(l_Data, null, DataProtectionScope.CurrentUser);
+            }
+            catch (CryptographicException)
+            {
+                // saved before the protection: salt + IV + cipher as they are
+            }
             return Encoding.UTF8.GetString(Transform(false, l_Data, p_strPassPhrase, l_Data, SALT_SIZE + IV_SIZE));
         }
 

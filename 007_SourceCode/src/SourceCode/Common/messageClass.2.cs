@@ -38,7 +38,7 @@ namespace MailBackup.Common
             {
                 MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "ShowAlert", exObj);
             }
-            return objAlert.DialogResult;
+            return objAlert != null ? objAlert.DialogResult : System.Windows.Forms.DialogResult.None;
         }
 
         #region Enum     

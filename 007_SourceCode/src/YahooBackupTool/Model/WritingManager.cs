@@ -777,10 +777,10 @@ namespace MailBackup.Model
                 strFolderPath = strFolderPath + "\\" + strEMLFileName + ".eml";
                 if (strFolderPath.Length > 248)
                 {
-                    //substring the file name, leaving only 240 length of path.
+                    //substring the file name, leaving only 248 length of path.
                     if (strEMLFileName.Length > strFolderPath.Length - 248)
                     {
-                        strEMLFileName = strEMLFileName.Substring(0, strFolderPath.Length - 240);
+                        strEMLFileName = strEMLFileName.Substring(0, strEMLFileName.Length - (strFolderPath.Length - 248));
                         //creating the final path
                         strFolderPath = p_strDestPath + "\\" + p_ObjMail.m_strFolderPath.Trim('\\') + "\\" + 
                             strEMLFileName + ".eml";
@@ -792,7 +792,7 @@ namespace MailBackup.Model
                             //raising the path change event for shortening only when folder path is smaller then the limit.
                             ExportFileInfo objExportInfo = new ExportFileInfo();
                             objExportInfo.OriginalFileName = strFolderPath;
-                            strFolderPath = p_strDestPath;
+                            strFolderPath = p_strDestPath + "\\" + strEMLFileName + ".eml";
                             objExportInfo.ChangedFileName = strFolderPath;
 
                             if (eFileNameChanged != null)
@@ -800,7 +800,7 @@ namespace MailBackup.Model
                         }
                         else
                         {
-                            strFolderPath = p_strDestPath;
+                            strFolderPath = p_strDestPath + "\\" + strEMLFileName + ".eml";
                         }
                     }
                 }

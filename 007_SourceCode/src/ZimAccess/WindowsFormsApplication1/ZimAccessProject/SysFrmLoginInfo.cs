@@ -342,6 +342,7 @@ namespace MailBackup.View
             catch (Exception ex)
             {
                 MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "f_BgWorker_DoWork", ex);
+                e.Result = false;
             }
         }
 

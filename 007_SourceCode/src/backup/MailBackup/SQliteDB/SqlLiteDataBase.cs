@@ -182,12 +182,12 @@ namespace MailBackup.Model
                 try
                 {
                     var x = l_Command.ExecuteReader();
+                    l_bReturnVal = true;
                 }
                 catch(SQLiteException exp)
                 {
                     MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "ExecuteQuery" , exp);
                 }
-                l_bReturnVal = true;
             }
             catch (Exception exp)
             {
