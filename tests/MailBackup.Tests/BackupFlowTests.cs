@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using MailBackup.Common;
@@ -95,6 +96,7 @@ namespace MailBackup.Tests
             string l_strDest = ReaderTests.NewDestination();
             try
             {
+                DateTime l_DtStart = DateTime.Now;
                 using (App l_ObjApp = new App())
                 {
                     l_ObjApp.LogIn();
@@ -105,6 +107,8 @@ namespace MailBackup.Tests
                     Assert.True(l_ObjApp.WriterThread.Join(30000), "the writer thread did not end");
                     Assert.True(l_ObjApp.Count < 3);
                 }
+                string[] l_States = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CDTPLTemp"), "*.dat")
+                    .Where(f => File.GetLastWriteTime(f) >= l_DtStart).Select(f => Encoding.UTF8.GetString(File.ReadAllBytes(f))).ToArray();
 
                 using (App l_ObjApp = new App())
                 {
@@ -120,6 +124,9 @@ namespace MailBackup.Tests
                     Assert.Equal(new[] { l_strFolder + "/Scratch 0", l_strFolder + "/Scratch 1", l_strFolder + "/Scratch 2" }, MboxMessages(l_strDest));
                     Assert.Equal(0, MessageCount(l_strFolder));   // the restored delete-after-download
                 }
+                // the reader's state saved for the resume does not hold the password as it was typed
+                Assert.NotEmpty(l_States);
+                Assert.All(l_States, s => Assert.DoesNotContain("secret", s));
             }
             finally
             {

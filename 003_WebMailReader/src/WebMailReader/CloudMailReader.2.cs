@@ -260,7 +260,7 @@ namespace TORTEZA.WebMailReader
         private void readEmailData(object p_ThreadObj)
         {
             string l_sErrorMessage = null;
-            SslStream l_objSslStream = null;
+            SslStream l_objSslStream = m_sslStream;
             FolderID l_objFolderId = null;
             string l_sUid = null;
             ReceiveResponseParams l_objResParams = null;
@@ -418,18 +418,18 @@ namespace TORTEZA.WebMailReader
                         {
                             //If the Mail topic is 'Unread' 
                             //Change The Flag Status To Seen, So that the read or unread status is perfect
-                            l_objResParams = null;
-                            l_objResParams = new ReceiveResponseParams();
+                            //own parameters: the download's result and isMailProper stay for the checks below
+                            ReceiveResponseParams l_objFlagParams = new ReceiveResponseParams();
                             //Append Command To Set \\Seen Flag
-                            l_objResParams.command = "$ UID STORE " + l_sUid + " -FLAGS (\\Seen)\r\n";
+                            l_objFlagParams.command = "$ UID STORE " + l_sUid + " -FLAGS (\\Seen)\r\n";
                             //Then the Ssl buffer is encrypted
-                            l_objResParams.ssl = l_objSslStream;
+                            l_objFlagParams.ssl = l_objSslStream;
                             //Response need to be append
-                            l_objResParams.bAppendDataTofile = false;
+                            l_objFlagParams.bAppendDataTofile = false;
                             //Filename
-                            l_objResParams.fileName = l_sEmlFileName;
+                            l_objFlagParams.fileName = l_sEmlFileName;
                             //Get The Result. No Need To Scrutinize The Result.
-                            l_sReceivedString = receiveResponse(l_objResParams);
+                            l_sReceivedString = receiveResponse(l_objFlagParams);
                         }
                         if (m_UidList[l_sUid].Equals(CloudMailReader.Flags.Read.ToString()))
                         {

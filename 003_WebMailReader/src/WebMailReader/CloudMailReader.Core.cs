@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -293,7 +294,7 @@ namespace TORTEZA.WebMailReader
             {
                 //a stopped download first ends, so the state holds each mail it has handed over
                 SpinWait.SpinUntil(() => !m_bStopProcess || m_intThreadCounter == 0, RECEIVE_tIMEOUT);
-                object[] l_arrState = { m_ReaderGuid, m_hostName, PortNumber, m_sUserName, m_sPassword, m_DestinationPath, m_objMailbox, m_strFolderSeparator, m_downLoadParams, m_folderList, m_InvalidMailList };
+                object[] l_arrState = { m_ReaderGuid, m_hostName, PortNumber, m_sUserName, ProtectedData.Protect(Encoding.UTF8.GetBytes(m_sPassword), null, DataProtectionScope.CurrentUser), m_DestinationPath, m_objMailbox, m_strFolderSeparator, m_downLoadParams, m_folderList, m_InvalidMailList };
                 using (FileStream l_objStream = new FileStream(p_strPath, FileMode.Create))
                     new BinaryFormatter().Serialize(l_objStream, l_arrState);
                 return true;
@@ -585,7 +586,8 @@ namespace TORTEZA.WebMailReader
             m_hostName = (string)l_arrState[1];
             PortNumber = (int)l_arrState[2];
             m_sUserName = (string)l_arrState[3];
-            m_sPassword = (string)l_arrState[4];
+            //the password is kept protected for the current user (a state saved before holds it as a string)
+            m_sPassword = l_arrState[4] as string ?? Encoding.UTF8.GetString(ProtectedData.Unprotect((byte[])l_arrState[4], null, DataProtectionScope.CurrentUser));
             m_DestinationPath = (string)l_arrState[5];
             m_objMailbox = (Mailbox)l_arrState[6];
             m_strFolderSeparator = (string)l_arrState[7];

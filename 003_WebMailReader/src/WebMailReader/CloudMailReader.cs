@@ -313,20 +313,19 @@ namespace TORTEZA.WebMailReader
                                 if (readMail == false)
                                 {
                                     m_objMailManipulator.m_objMail.UnRead = true;
-                                    objResponseParam = null;
-
-                                    objResponseParam = new ReceiveResponseParams();
-                                    objResponseParam.command = "$ UID STORE " + key + " -FLAGS (\\Seen)\r\n";
-                                    objResponseParam.ssl = sslstr;
-                                    objResponseParam.bAppendDataTofile = false;
-                                    objResponseParam.fileName = strunisoft_Read_FileName_for_processing;
+                                    //own parameters: the download's result and isMailProper stay for the checks below
+                                    ReceiveResponseParams objFlagParam = new ReceiveResponseParams();
+                                    objFlagParam.command = "$ UID STORE " + key + " -FLAGS (\\Seen)\r\n";
+                                    objFlagParam.ssl = sslstr;
+                                    objFlagParam.bAppendDataTofile = false;
+                                    objFlagParam.fileName = strunisoft_Read_FileName_for_processing;
                                     if (this.InternetConnectionCheck() == false)
                                     {
                                         m_objLogFile.LogInformation(CLASS_NAME + " iterateMailIDList : :: NetworkNotAvaliable");
                                         this.LastErrorCode = ErrorCode_Messages.NETWORK_NOT_AVAILABLE;
                                         return;
                                     }
-                                    receiveResponseForEmail(ref tcpClientToRetrieveMailIDs, objResponseParam);
+                                    receiveResponseForEmail(ref tcpClientToRetrieveMailIDs, objFlagParam);
                                 }
                                 else
                                     m_objMailManipulator.m_objMail.UnRead = false;
