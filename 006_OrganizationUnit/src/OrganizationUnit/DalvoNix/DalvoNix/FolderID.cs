@@ -41,6 +41,7 @@ namespace TORTEZA.DalvoNix
         {
             m_objMailboxId = new MailboxID(p_objFolderID.m_objMailboxId);
             m_strFolderID = p_objFolderID.m_strFolderID;
+            m_FolderType = p_objFolderID.m_FolderType;
         }
 
         /**
@@ -257,7 +258,7 @@ namespace TORTEZA.DalvoNix
                                 break;
 
                             case (int)IPMClassType.TASK:
-                                p_oItemType = IPMClassType.STICKYNOTE;
+                                p_oItemType = IPMClassType.TASK;
                                 TaskID objTask = new TaskID();
                                 objTask.m_objFolderID = GetFolderObject(strOneDriveId);
                                 objTask.strTaskID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
@@ -266,7 +267,7 @@ namespace TORTEZA.DalvoNix
                                 break;
 
                             case (int)IPMClassType.CONTACT:
-                                p_oItemType = IPMClassType.STICKYNOTE;
+                                p_oItemType = IPMClassType.CONTACT;
                                 ContactID objContact = new ContactID();
                                 objContact.m_objFolderID = GetFolderObject(strOneDriveId);
                                 objContact.strContactID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
@@ -275,7 +276,7 @@ namespace TORTEZA.DalvoNix
                                 break;
 
                             case (int)IPMClassType.DISTRIBUTIONLIST:
-                                p_oItemType = IPMClassType.STICKYNOTE;
+                                p_oItemType = IPMClassType.DISTRIBUTIONLIST;
                                 DistributionListID objDList = new DistributionListID();
                                 objDList.m_objFolderID = GetFolderObject(strOneDriveId);
                                 objDList.strDistributionListID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
