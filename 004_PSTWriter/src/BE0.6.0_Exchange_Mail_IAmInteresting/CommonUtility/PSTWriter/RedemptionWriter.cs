@@ -483,7 +483,8 @@ namespace PSTWriter
                                         }
 
                                         rdoRecurrencePattern.Interval = recurrencePattern.MonthlyRecurrence.Interval;
-                                        rdoRecurrencePattern.Occurrences = recurrencePattern.MonthlyRecurrence.Occurrence;
+                                        if (0 < recurrencePattern.MonthlyRecurrence.Occurrence && 1000 > recurrencePattern.MonthlyRecurrence.Occurrence)
+                                            rdoRecurrencePattern.Occurrences = recurrencePattern.MonthlyRecurrence.Occurrence;
                                         if (DateTime.MinValue != recurrencePattern.RecurrenceStartDate && DateTime.MaxValue != recurrencePattern.RecurrenceStartDate)
                                             rdoRecurrencePattern.PatternStartDate = recurrencePattern.RecurrenceStartDate;
                                         if (false == recurrencePattern.MonthlyRecurrence.NoEndDate)
@@ -565,27 +566,27 @@ namespace PSTWriter
                                                         switch (s)
                                                         {
                                                             case "1":
-                                                                rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olMonday;
+                                                                rdoRecurrencePattern.DayOfWeekMask |= (int)rdoDayOfWeek.olMonday;
 
                                                                 break;
                                                             case "2":
-                                                                rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olTuesday;
+                                                                rdoRecurrencePattern.DayOfWeekMask |= (int)rdoDayOfWeek.olTuesday;
                                                                 break;
                                                             case "3":
-                                                                rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olWednesday;
+                                                                rdoRecurrencePattern.DayOfWeekMask |= (int)rdoDayOfWeek.olWednesday;
                                                                 break;
                                                             case "4":
-                                                                rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olThursday;
+                                                                rdoRecurrencePattern.DayOfWeekMask |= (int)rdoDayOfWeek.olThursday;
                                                                 break;
                                                             case "5":
-                                                                rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olFriday;
+                                                                rdoRecurrencePattern.DayOfWeekMask |= (int)rdoDayOfWeek.olFriday;
                                                                 break;
                                                             case "6":
-                                                                rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olSaturday;
+                                                                rdoRecurrencePattern.DayOfWeekMask |= (int)rdoDayOfWeek.olSaturday;
                                                                 break;
 
                                                             case "0":
-                                                                rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olSunday;
+                                                                rdoRecurrencePattern.DayOfWeekMask |= (int)rdoDayOfWeek.olSunday;
 
                                                                 break;
                                                         }
