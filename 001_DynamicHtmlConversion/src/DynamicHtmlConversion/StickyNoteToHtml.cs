@@ -222,7 +222,7 @@ namespace HtmlWriter2
                 objbuild = new StringBuilder();
                 PropertyInfo[] list = objStickyItem.GetType().GetProperties();
                 objbuild.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
-                objbuild.Append("<h1 align ='center'>" + objStickyItem.Subject + "</h1>");
+                objbuild.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(objStickyItem.Subject) + "</h1>");
                 objbuild.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
                 objbuild.Append("<table border ='1' align ='center'>");
                 #region Format the font size to apply in Body of mail
@@ -290,7 +290,7 @@ namespace HtmlWriter2
 
                             }
                             if (!string.IsNullOrEmpty(propertyName) && outString != null)
-                                AppendProperty(propertyName, ref objbuild, outString.ToString(), p_Params);
+                                AppendProperty(propertyName, ref objbuild, propertyName.Equals("Body") && objStickyItem.Body == null ? outString.ToString() : System.Net.WebUtility.HtmlEncode(outString.ToString()), p_Params);
                         }
                     }
                     catch (Exception e)
@@ -308,20 +308,20 @@ namespace HtmlWriter2
                 {
                     SavedFilePath = CreateNewFileIsFileExistAlready(SavedFilePath);
                 }
+                result = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
 
                 fsstrem = new FileStream(HtmlCreated, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 webdata = Encoding.UTF8.GetBytes(objbuild.ToString());
                 fsstrem.Write(webdata, 0, webdata.Length);
                 fsstrem.Flush();
                 // Creating Html file                    
-                IsSaved = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
+                bool isWritten = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
                 fsstrem.Dispose();
                 fsstrem = null;
                 webdata = null;
-                result = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
                 //to remove the invalid chars if present in attachment paths
                 //after short file name created
-                SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
+                isWritten &= SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
 
                 SavedFilePath = RemoveInvalidCharsFromFilePath(SavedFilePath);
 
@@ -329,7 +329,7 @@ namespace HtmlWriter2
                 {
                     try
                     {
-                        IsSaved = true;
+                        IsSaved = isWritten;
                         break;
                     }
                     catch (Exception e)
@@ -350,7 +350,7 @@ namespace HtmlWriter2
                     }
                 }
                 if (p_Params.HtmlContent != null)
-                    IsSaved = true;
+                    IsSaved = isWritten;
                 else
                     IsSaved = false;
 
@@ -627,10 +627,12 @@ namespace HtmlWriter2
                                 m_isRaiseLongFilePath = false;
                                 path = null;
                                 string str = Path.GetExtension(attachment.FileName);
+                                string attName = attachment.FileName?.Substring(attachment.FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+                                if (attName == "." || attName == "..") attName = "_";
                                 if (!string.IsNullOrEmpty(str))
-                                    path = AttachmentPath + "\\" + attachment.FileName;
+                                    path = AttachmentPath + "\\" + attName;
                                 else
-                                    path = AttachmentPath + "\\" + attachment.FileName + attachment.Extension;
+                                    path = AttachmentPath + "\\" + attName + attachment.Extension;
 
                                 path = RemoveInvalidCharsFromFilePath(path);
                                 IsPathExceeds = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref path);
@@ -666,6 +668,8 @@ namespace HtmlWriter2
                     }
                     catch (Exception e)
                     {
+                        Message.ObjLogger.Error("StickyNoteToHtml->SaveAllAttachmentsToDestFolder :: ", e);
+                        Message.ObjLogger.Error(" StackTrace:: " + e.StackTrace);
                         if (e.Message.Contains("There is not enough space on the disk"))
                         {
                             raiseEvent();

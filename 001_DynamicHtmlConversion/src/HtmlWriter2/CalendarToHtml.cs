@@ -136,7 +136,7 @@ namespace HtmlWriter2
                 objSb = new StringBuilder();
                 PropertyInfo[] prop = ((object)obj).GetType().GetProperties();
                 objSb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
-                objSb.Append("<h1 align ='center'>" + obj.Subject + "</h1>");
+                objSb.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(obj.Subject) + "</h1>");
                 objSb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
                 objSb.Append("<table border ='1' align ='center'>");
                 string htmsend = "";
@@ -198,7 +198,7 @@ namespace HtmlWriter2
                                 obj3 = null;
                             }
                             if (!string.IsNullOrEmpty(name) && obj3 != null)
-                                AppendProperty(name, ref objSb, obj3.ToString(), p_Params);
+                                AppendProperty(name, ref objSb, name.Equals("Body") && obj.Body == null ? obj3.ToString() : System.Net.WebUtility.HtmlEncode(obj3.ToString()), p_Params);
                         }
                     }
                     catch (Exception ex)
@@ -217,26 +217,27 @@ namespace HtmlWriter2
                 {
                     SavedFilePath = CreateNewFileIsFileExistAlready(SavedFilePath);
                 }
+                shortfileName = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
 
                 fStream = new FileStream(HtmlCreated, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 buffer = Encoding.UTF8.GetBytes(objSb.ToString());
 
                 fStream.Write(buffer, 0, buffer.Length);
-                bStatus = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
+                fStream.Flush();
+                bool isWritten = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
 
                 fStream.Dispose();
                 fStream = null;
                 buffer = null;
 
-                shortfileName = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
-                SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
+                isWritten &= SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
                 SavedFilePath = RemoveInvalidCharsFromFilePath(SavedFilePath);
 
                 while (m_diskFullInfo)
                 {
                     try
                     {
-                        bStatus = true;
+                        bStatus = isWritten;
                         break;
                     }
                     catch (Exception ex)
@@ -440,10 +441,12 @@ namespace HtmlWriter2
                                     att.Extension = ".eml";
                                 else if (ObjType.Equals("torteza.dalvonix.noteitem"))
                                     att.Extension = ".eml";
+                                string attName = att.FileName?.Substring(att.FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+                                if (attName == "." || attName == "..") attName = "_";
                                 if (!string.IsNullOrEmpty(FileExtension))
-                                    destAttPath = destFileWithOutExtn + "\\" + att.FileName;
+                                    destAttPath = destFileWithOutExtn + "\\" + attName;
                                 else
-                                    destAttPath = destFileWithOutExtn + "\\" + att.FileName + att.Extension;
+                                    destAttPath = destFileWithOutExtn + "\\" + attName + att.Extension;
 
                                 destAttPath = RemoveInvalidCharsFromFilePath(destAttPath);
                                 shortfileName = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref destAttPath);
@@ -481,6 +484,8 @@ namespace HtmlWriter2
                     }
                     catch (Exception ex)
                     {
+                        Message.ObjLogger.Error("CalendarToHtml->SaveAllAttachmentsToDestFolder :: ", ex);
+                        Message.ObjLogger.Error(" StackTrace:: " + ex.StackTrace);
                         if (ex.Message.Contains("There is not enough space on the disk"))
                         {
                             raiseEvent();

@@ -201,6 +201,7 @@ namespace HtmlWriter2
             internal bool SaveContact(TORTEZA.Writer.CreateParams p_Params, out string SavedFilePath, out bool FileNameChanged, bool IsExportToHTML)
             {
                 bool isSuccess = false;
+                bool isWritten = true;
                 SavedFilePath = null;
                 FileNameChanged = false;
                 StringBuilder objbuild = null;
@@ -224,7 +225,7 @@ namespace HtmlWriter2
 
                     objbuild.Append("<html>"
                                 + "<font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
-                    objbuild.Append("<h1 align ='center'>" + objCntItm.Subject + "</h1>");
+                    objbuild.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(objCntItm.Subject) + "</h1>");
 
                     objbuild.Append("<html>"
                                   + "<font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
@@ -284,7 +285,7 @@ namespace HtmlWriter2
                                     }
                                 }
 
-                                if (!string.IsNullOrEmpty(propName) && value != null && m_ContactsProperties.ContainsKey(propName))
+                                if (!string.IsNullOrEmpty(propName) && value != null && m_ContactsProperties.ContainsKey(propName) && m_ContactsProperties[propName].ShowInMSG)
                                 {
 
                                     if (value.GetType().Name.Equals("DateTime"))
@@ -292,7 +293,7 @@ namespace HtmlWriter2
                                         value = GetDateTimeValue((DateTime)value);
                                     }
                                     if (value != null)
-                                        AppendProperty(propName, ref objbuild, value.ToString(), p_Params);
+                                        AppendProperty(m_ContactsProperties[propName].DisplayName, ref objbuild, propName.Equals("Body") && objCntItm.Body == null ? value.ToString() : System.Net.WebUtility.HtmlEncode(value.ToString()), p_Params);
                                 }
 
                             }
@@ -311,6 +312,7 @@ namespace HtmlWriter2
                     {
                         SavedFilePath = CreateNewFileIsFileExistAlready(SavedFilePath);
                     }
+                    isShortFilePath = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
                     if (IsExportToHTML)
                     {
                         string _filePathFolderPath = SavedFilePath.Substring(0, SavedFilePath.LastIndexOf('\\'));
@@ -329,6 +331,7 @@ namespace HtmlWriter2
                         {
                             Message.ObjLogger.Error("ContactsToHtml->SaveContact :: " + ex1.Message);
                             Message.ObjLogger.Error("StackTrace :: " + ex1.StackTrace);
+                            isWritten = false;
                         }
 
                     }
@@ -338,14 +341,13 @@ namespace HtmlWriter2
                     byData = null;
 
                     shortFilePathId = 0;
-                    isShortFilePath = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
                     if (isShortFilePath)
                         shortFilePathId = 0;
-                    SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, IsExportToHTML);
+                    isWritten &= SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, IsExportToHTML);
                     SavedFilePath = RemoveInvalidCharsFromFilePath(SavedFilePath);
 
                     if (p_Params.HtmlContent != null)
-                        isSuccess = true;
+                        isSuccess = isWritten;
                     else
                         isSuccess = false;
 
@@ -671,10 +673,12 @@ namespace HtmlWriter2
                                     m_isRaiseLongFilePath = false;
                                     FilePath = null;
                                     string strExtension = Path.GetExtension(att.FileName);
+                                    string strAttName = att.FileName?.Substring(att.FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+                                    if (strAttName == "." || strAttName == "..") strAttName = "_";
                                     if (!string.IsNullOrEmpty(strExtension))
-                                        FilePath = FolderPath + Path.DirectorySeparatorChar + att.FileName;
+                                        FilePath = FolderPath + Path.DirectorySeparatorChar + strAttName;
                                     else
-                                        FilePath = FolderPath + Path.DirectorySeparatorChar + att.FileName + att.Extension;
+                                        FilePath = FolderPath + Path.DirectorySeparatorChar + strAttName + att.Extension;
                                     FilePath = RemoveInvalidCharsFromFilePath(FilePath);
                                     isShortFilePath = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref FilePath);
 
@@ -710,6 +714,8 @@ namespace HtmlWriter2
                         }
                         catch (Exception ex)
                         {
+                            Message.ObjLogger.Error("ContactsToHtml->SaveAllAttachmentsToDestFolder :: ", ex);
+                            Message.ObjLogger.Error(" StackTrace:: " + ex.StackTrace);
                             if (ex.Message.Contains("There is not enough space on the disk"))
                             {
                                 raiseEvent();

@@ -131,7 +131,7 @@ namespace HtmlWriter2
                 PropertyInfo[] Propertys = taskitem.GetType().GetProperties();
 
                 sb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
-                sb.Append("<h1 align ='center'>" + taskitem.Subject + "</h1>");
+                sb.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(taskitem.Subject) + "</h1>");
 
                 sb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
                 sb.Append("<table border ='1' align ='center'>");
@@ -228,22 +228,22 @@ namespace HtmlWriter2
                 {
                     SavedFilePath = CreateNewFileIsFileExistAlready(SavedFilePath);
                 }
+                b_pathShortened = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
                 fs = new FileStream(HtmlCreated, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 convert = Encoding.UTF8.GetBytes(sb.ToString());
                 fs.Write(convert, 0, convert.Length);
-                success = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
+                fs.Flush();
+                bool isWritten = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
                 fs.Dispose();
                 fs = null;
                 convert = null;
 
-                b_pathShortened = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
-
-                SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
+                isWritten &= SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
 
                 SavedFilePath = RemoveInvalidCharsFromFilePath(SavedFilePath);
 
                 if (p_Params.HtmlContent != null)
-                    success = true;
+                    success = isWritten;
                 else
                     success = false;
             }
@@ -485,7 +485,7 @@ namespace HtmlWriter2
         internal void AppendProperty(string p_PropertyName, ref StringBuilder p_objbuild, string p_item, CreateParams p_Params)
         {
             p_objbuild.Append("<tr><td style='font-size:" + p_Params.pdfPageDetails.Font_Size + "px;color:" + p_Params.pdfPageDetails.Font_Color + ";font-family:\"" + p_Params.pdfPageDetails.Font_Family + "\";vertical-align:top;'>" + p_PropertyName + ":</b> </td>");
-            p_objbuild.Append("<td><span style='font-size:" + p_Params.pdfPageDetails.Font_Size + "px;color:" + p_Params.pdfPageDetails.Font_Color + ";font-family:\"" + p_Params.pdfPageDetails.Font_Family + "\";word-wrap;' >" + p_item + " </span></td>");
+            p_objbuild.Append("<td><span style='font-size:" + p_Params.pdfPageDetails.Font_Size + "px;color:" + p_Params.pdfPageDetails.Font_Color + ";font-family:\"" + p_Params.pdfPageDetails.Font_Family + "\";word-wrap;' >" + System.Net.WebUtility.HtmlEncode(p_item) + " </span></td>");
             p_objbuild.Append("</tr>");
         }
 
@@ -552,10 +552,12 @@ namespace HtmlWriter2
                                 }
                                 catch { }
 
+                                string attName = attachment.FileName?.Substring(attachment.FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+                                if (attName == "." || attName == "..") attName = "_";
                                 if (!(String.IsNullOrEmpty(attachExt)))
-                                    attachmentfileName =  FolderPath + "\\" + attachment.FileName;
+                                    attachmentfileName =  FolderPath + "\\" + attName;
                                 else
-                                    attachmentfileName =  FolderPath + "\\" + attachment.FileName + attachment.Extension;
+                                    attachmentfileName =  FolderPath + "\\" + attName + attachment.Extension;
 
                                 attachmentfileName = RemoveInvalidCharsFromFilePath(attachmentfileName);
                                 b_pathShortened = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref attachmentfileName);
@@ -589,6 +591,8 @@ namespace HtmlWriter2
                     }
                     catch (System.Exception ex)
                     {
+                        Message.ObjLogger.Error("TaskToHtml->SaveAllAttachmentsToDestFolder :: ", ex);
+                        Message.ObjLogger.Error(" StackTrace:: " + ex.StackTrace);
                         if (ex.Message.Contains("There is not enough space on the disk"))
                         {
                             raiseEvent();

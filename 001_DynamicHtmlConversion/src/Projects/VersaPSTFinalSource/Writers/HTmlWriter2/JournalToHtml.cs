@@ -141,7 +141,7 @@ namespace HtmlWriter2
                 //Add header info
                 //
                 htmlDoc.Append("<html>" + "<font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
-                htmlDoc.Append("<h1 align ='center'>" + objGenJournal.Subject + "</h1>");
+                htmlDoc.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(objGenJournal.Subject) + "</h1>");
                 htmlDoc.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
 
                 htmlDoc.Append("<table border ='1' align ='center'>");
@@ -239,17 +239,17 @@ namespace HtmlWriter2
                 {
                     SavedFilePath = CreateNewFileIsFileExistAlready(SavedFilePath);
                 }
+                blnIsLongfileRenamed = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
                 objFileStream.Dispose();
                 objFileStream = null;
                 buffer = null;
-                blnresult = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
+                bool isWritten = CreateHtml(SavedFilePath, f_diskFullInfo, HtmlCreated);
 
-                blnIsLongfileRenamed = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref SavedFilePath);
                 //
                 //Save All Attachments to the destination folder
                 //
 
-                SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
+                isWritten &= SaveAllAttachmentsToDestFolder(p_Params, null, SavedFilePath, f_diskFullInfo);
 
                 SavedFilePath = RemoveInvalidCharsFromFilePath(SavedFilePath);
 
@@ -261,7 +261,7 @@ namespace HtmlWriter2
 
 
                         {
-                            blnresult = true;
+                            blnresult = isWritten;
                             break;
                         }
 
@@ -286,7 +286,7 @@ namespace HtmlWriter2
                 }
 
                 if (p_Params.HtmlContent != null)
-                    blnresult = true;
+                    blnresult = isWritten;
                 else blnresult = false;
             }
             catch (Exception ex)
@@ -397,7 +397,7 @@ namespace HtmlWriter2
 
             p_objbuild.Append("<tr>" +
                                  "<td style='font-size:" + p_Params.pdfPageDetails.Font_Size + "px;color:" + p_Params.pdfPageDetails.Font_Color + ";font-family:\"" + p_Params.pdfPageDetails.Font_Family + "\";vertical-align:top;'>" + p_PropertyName + ":</b> </td>");
-            p_objbuild.Append("<td><span style='font-size:" + p_Params.pdfPageDetails.Font_Size + "px;color:" + p_Params.pdfPageDetails.Font_Color + ";font-family:\"" + p_Params.pdfPageDetails.Font_Family + "\";word-wrap;' >" + p_item + " </span></td>");
+            p_objbuild.Append("<td><span style='font-size:" + p_Params.pdfPageDetails.Font_Size + "px;color:" + p_Params.pdfPageDetails.Font_Color + ";font-family:\"" + p_Params.pdfPageDetails.Font_Family + "\";word-wrap;' >" + System.Net.WebUtility.HtmlEncode(p_item) + " </span></td>");
             p_objbuild.Append("</tr>");
 
         }
@@ -615,10 +615,12 @@ namespace HtmlWriter2
                                 m_isRaiseLongFilePath = false;
                                 filePath = null;
                                 string ext = Path.GetExtension(attach.FileName);
+                                string attName = attach.FileName?.Substring(attach.FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+                                if (attName == "." || attName == "..") attName = "_";
                                 if (!string.IsNullOrEmpty(ext))
-                                    filePath = p_strAttachmentFolderPath + "\\" + attach.FileName;
+                                    filePath = p_strAttachmentFolderPath + "\\" + attName;
                                 else
-                                    filePath = p_strAttachmentFolderPath + "\\" + attach.FileName + attach.Extension;
+                                    filePath = p_strAttachmentFolderPath + "\\" + attName + attach.Extension;
                                 filePath = RemoveInvalidCharsFromFilePath(filePath);
                                 blnrenamed = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref filePath);
 
@@ -656,6 +658,8 @@ namespace HtmlWriter2
                     }
                     catch (Exception ex)
                     {
+                        Message.ObjLogger.Error("JournalToHtml->SaveAllAttachmentsToDestFolder :: ", ex);
+                        Message.ObjLogger.Error(" StackTrace:: " + ex.StackTrace);
                         if (ex.Message.Contains("There is not enough space on the disk"))
                         {
                             raiseEvent();
