@@ -81,9 +81,7 @@ namespace TORTEZA.DalvoNix
         **/
         public string GetUniqueID()
         {
-            string retVal = string.Empty;
-            retVal = m_objFolderID.GetUniqueFolderID() + "_" + strCalendarID;
-            return retVal;
+            return m_objFolderID.GetUniqueFolderID() + "_" + strCalendarID;
         }
 
         /**

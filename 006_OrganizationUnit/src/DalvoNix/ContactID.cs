@@ -81,9 +81,7 @@ namespace TORTEZA.DalvoNix
         **/
         public string GetUniqueID()
         {
-            string retVal = string.Empty;
-            retVal = m_objFolderID.GetUniqueFolderID() + "_" + strContactID;
-            return retVal;
+            return m_objFolderID.GetUniqueFolderID() + "_" + strContactID;
         }
 
         /**

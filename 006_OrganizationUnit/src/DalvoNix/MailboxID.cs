@@ -72,9 +72,7 @@ namespace TORTEZA.DalvoNix
 		/// <returns>Return this mailboxID's combined string</returns>
 		public string GetUniqueID()
 		{
-			string strGetUniqueID = string.Empty;
-			strGetUniqueID = m_strReaderID + "_" + m_strMailboxID;
-			return strGetUniqueID;
+			return m_strReaderID + "_" + m_strMailboxID;
 		}
 		#endregion
 	}
