@@ -1,5 +1,4 @@
 using System;
-using TORTEZA.DalvoNix;
 
 namespace TORTEZA.DalvoNix
 {
