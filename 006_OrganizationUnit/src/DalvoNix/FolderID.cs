@@ -156,36 +156,36 @@ namespace TORTEZA.DalvoNix
                 int intFolderType = Convert.ToInt32(arrString[3]);
                 switch (intFolderType)
                 {
-                    case 1:
-                        objFolder.m_FolderType = 1;
+                    case (int)IPMClassType.MAIL:
+                        objFolder.m_FolderType = (int)IPMClassType.MAIL;
                         break;
 
-                    case 3:
-                        objFolder.m_FolderType = 3;
+                    case (int)IPMClassType.APPOINTMENT:
+                        objFolder.m_FolderType = (int)IPMClassType.APPOINTMENT;
                         break;
 
-                    case 4:
-                        objFolder.m_FolderType = 4;
+                    case (int)IPMClassType.CONTACT:
+                        objFolder.m_FolderType = (int)IPMClassType.CONTACT;
                         break;
 
-                    case 5:
-                        objFolder.m_FolderType = 5;
+                    case (int)IPMClassType.TASK:
+                        objFolder.m_FolderType = (int)IPMClassType.TASK;
                         break;
 
-                    case 6:
-                        objFolder.m_FolderType = 6;
+                    case (int)IPMClassType.JOURNAL:
+                        objFolder.m_FolderType = (int)IPMClassType.JOURNAL;
                         break;
 
-                    case 7:
-                        objFolder.m_FolderType = 7;
+                    case (int)IPMClassType.NOTE:
+                        objFolder.m_FolderType = (int)IPMClassType.NOTE;
                         break;
 
-                    case 8:
-                        objFolder.m_FolderType = 8;
+                    case (int)IPMClassType.DISTRIBUTIONLIST:
+                        objFolder.m_FolderType = (int)IPMClassType.DISTRIBUTIONLIST;
                         break;
 
-                    case 9:
-                        objFolder.m_FolderType = 9;
+                    case (int)IPMClassType.POST:
+                        objFolder.m_FolderType = (int)IPMClassType.POST;
                         break;
                 }
             }
