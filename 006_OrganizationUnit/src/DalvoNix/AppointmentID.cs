@@ -99,7 +99,7 @@ namespace TORTEZA.DalvoNix
             AppointmentID objCalendar = null;
 
             Char charDelimiter = '_';
-            string strOneDriveId = string.Empty;
+            string strFolderUniqueID = string.Empty;
 
             if (p_strUniqueID.Contains(charDelimiter.ToString()))
             {
@@ -107,8 +107,8 @@ namespace TORTEZA.DalvoNix
                 if (arrReaderMailboxFolder.Length == 5)//Mailbox Object
                 {
                     objCalendar = new AppointmentID();
-                    strOneDriveId = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(charDelimiter));
-                    objCalendar.m_objFolderID = FolderID.GetFolderObject(strOneDriveId);
+                    strFolderUniqueID = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(charDelimiter));
+                    objCalendar.m_objFolderID = FolderID.GetFolderObject(strFolderUniqueID);
                     objCalendar.m_strGenericID = objCalendar.strCalendarID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                 }
             }

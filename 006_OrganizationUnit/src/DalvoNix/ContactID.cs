@@ -99,7 +99,7 @@ namespace TORTEZA.DalvoNix
             ContactID objContact = null;
 
             Char charDelimiter = '_';
-            string strOneDriveId = string.Empty;
+            string strFolderUniqueID = string.Empty;
 
             if (p_strUniqueID.Contains(charDelimiter.ToString()))
             {
@@ -107,8 +107,8 @@ namespace TORTEZA.DalvoNix
                 if (arrReaderMailboxFolder.Length == 5)//Mailbox Object
                 {
                     objContact = new ContactID();
-                    strOneDriveId = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(charDelimiter));
-                    objContact.m_objFolderID = FolderID.GetFolderObject(strOneDriveId);
+                    strFolderUniqueID = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(charDelimiter));
+                    objContact.m_objFolderID = FolderID.GetFolderObject(strFolderUniqueID);
                     objContact.m_strGenericID = objContact.strContactID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                 }
             }

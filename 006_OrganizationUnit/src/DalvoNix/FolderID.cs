@@ -205,7 +205,7 @@ namespace TORTEZA.DalvoNix
         {
             GenericItemID objItem = null;
             Char charDelimiter = '_';
-            string strOneDriveId = String.Empty;
+            string strFolderUniqueID = String.Empty;
             string strItemId = null;
             p_oItemType = IPMClassType.NOTE;
 
@@ -216,15 +216,15 @@ namespace TORTEZA.DalvoNix
                     string[] arrReaderMailboxFolder = p_strUniqueID.Split(charDelimiter);
                     if (arrReaderMailboxFolder.Length == 5)//Mailbox Object
                     {
-                        strOneDriveId = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(charDelimiter));
-                        strItemId = strOneDriveId.Substring(strOneDriveId.LastIndexOf(charDelimiter) + 1);
+                        strFolderUniqueID = p_strUniqueID.Substring(0, p_strUniqueID.LastIndexOf(charDelimiter));
+                        strItemId = strFolderUniqueID.Substring(strFolderUniqueID.LastIndexOf(charDelimiter) + 1);
 
                         switch (Convert.ToInt32(strItemId))
                         {
                             case (int)IPMClassType.APPOINTMENT:
                                 p_oItemType = IPMClassType.APPOINTMENT;
                                 AppointmentID objAppt = new AppointmentID();
-                                objAppt.m_objFolderID = GetFolderObject(strOneDriveId);
+                                objAppt.m_objFolderID = GetFolderObject(strFolderUniqueID);
                                 objAppt.strCalendarID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                                 objItem = objAppt;
                                 objAppt = null;
@@ -233,7 +233,7 @@ namespace TORTEZA.DalvoNix
                             case (int)IPMClassType.JOURNAL:
                                 p_oItemType = IPMClassType.JOURNAL;
                                 JournalID objJournal = new JournalID();
-                                objJournal.m_objFolderID = GetFolderObject(strOneDriveId);
+                                objJournal.m_objFolderID = GetFolderObject(strFolderUniqueID);
                                 objJournal.strJournalID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                                 objItem = objJournal;
                                 objJournal = null;
@@ -242,7 +242,7 @@ namespace TORTEZA.DalvoNix
                             case (int)IPMClassType.MAIL:
                                 p_oItemType = IPMClassType.NOTE;
                                 MailID objMail = new MailID();
-                                objMail.m_objFolderID = GetFolderObject(strOneDriveId);
+                                objMail.m_objFolderID = GetFolderObject(strFolderUniqueID);
                                 objMail.m_strMailID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                                 objItem = objMail;
                                 objMail = null;
@@ -251,7 +251,7 @@ namespace TORTEZA.DalvoNix
                             case (int)IPMClassType.NOTE:
                                 p_oItemType = IPMClassType.STICKYNOTE;
                                 NoteID objNote = new NoteID();
-                                objNote.m_objFolderID = GetFolderObject(strOneDriveId);
+                                objNote.m_objFolderID = GetFolderObject(strFolderUniqueID);
                                 objNote.strNoteID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                                 objItem = objNote;
                                 objNote = null;
@@ -260,7 +260,7 @@ namespace TORTEZA.DalvoNix
                             case (int)IPMClassType.TASK:
                                 p_oItemType = IPMClassType.TASK;
                                 TaskID objTask = new TaskID();
-                                objTask.m_objFolderID = GetFolderObject(strOneDriveId);
+                                objTask.m_objFolderID = GetFolderObject(strFolderUniqueID);
                                 objTask.strTaskID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                                 objItem = objTask;
                                 objTask = null;
@@ -269,7 +269,7 @@ namespace TORTEZA.DalvoNix
                             case (int)IPMClassType.CONTACT:
                                 p_oItemType = IPMClassType.CONTACT;
                                 ContactID objContact = new ContactID();
-                                objContact.m_objFolderID = GetFolderObject(strOneDriveId);
+                                objContact.m_objFolderID = GetFolderObject(strFolderUniqueID);
                                 objContact.strContactID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                                 objItem = objContact;
                                 objContact = null;
@@ -278,7 +278,7 @@ namespace TORTEZA.DalvoNix
                             case (int)IPMClassType.DISTRIBUTIONLIST:
                                 p_oItemType = IPMClassType.DISTRIBUTIONLIST;
                                 DistributionListID objDList = new DistributionListID();
-                                objDList.m_objFolderID = GetFolderObject(strOneDriveId);
+                                objDList.m_objFolderID = GetFolderObject(strFolderUniqueID);
                                 objDList.strDistributionListID = arrReaderMailboxFolder[arrReaderMailboxFolder.Length - 1];
                                 objItem = objDList;
                                 objDList = null;
@@ -293,7 +293,7 @@ namespace TORTEZA.DalvoNix
             catch (Exception)
             {
                 strItemId = null;
-                strOneDriveId = null;
+                strFolderUniqueID = null;
             }
             return objItem;
         }
