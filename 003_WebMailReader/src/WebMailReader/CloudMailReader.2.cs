@@ -410,7 +410,7 @@ namespace TORTEZA.WebMailReader
                     }
                     string l_sReadOrUnread;
                     l_objMailManipulator = new MailManipulator();
-                    l_objMailManipulator.eGetAttachment += new AttachmentFound1(m_objMailManipulator_eGetAttachment);
+                    l_objMailManipulator.eGetAttachment += new AttachmentFound(m_objMailManipulator_eGetAttachment);
                     l_objMailManipulator.m_objMail = new Mail();
                     lock (m_UidList)
                     {

@@ -306,8 +306,8 @@ namespace TORTEZA.WebMailReader
                                 }
                                 ThrottleDownload(strunisoft_Read_FileName_for_processing);
                                 m_objMailManipulator = new MailManipulator();
-                                m_objMailManipulator.eGetAttachment -= new AttachmentFound1(m_objMailManipulator_eGetAttachment);
-                                m_objMailManipulator.eGetAttachment += new AttachmentFound1(m_objMailManipulator_eGetAttachment);
+                                m_objMailManipulator.eGetAttachment -= new AttachmentFound(m_objMailManipulator_eGetAttachment);
+                                m_objMailManipulator.eGetAttachment += new AttachmentFound(m_objMailManipulator_eGetAttachment);
                                 m_objMailManipulator.m_objMail = new Mail();
                                 //Marking unCheck Mail as unread,since its getting changed while giving FETCH command.
                                 if (readMail == false)

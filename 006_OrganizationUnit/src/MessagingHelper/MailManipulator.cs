@@ -10,14 +10,14 @@ namespace TORTEZA.MessagingHelper
     /// <summary>
     /// Raised for each attachment found in a mail.
     /// </summary>
-    public delegate void AttachmentFound1(TORTEZA.DalvoNix.Attachment p_objAttachment);
+    public delegate void AttachmentFound(TORTEZA.DalvoNix.Attachment p_objAttachment);
 
     /// <summary>
     /// Fills a Mail object from a downloaded EML file.
     /// </summary>
     public class MailManipulator
     {
-        public event AttachmentFound1 eGetAttachment;
+        public event AttachmentFound eGetAttachment;
 
         //the mail being filled; set by the caller
         public Mail m_objMail;
