@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Data;
 using System.Data.SqlClient;
-using SysUtilities;
 using log4net;
 using System.Management;
 

@@ -1,4 +1,0 @@
-// The maker's SysUtilities namespace, imported by SourceCode/SYS.CRU/SysLicensGeneration.cs; nothing in it is used.
-namespace SysUtilities
-{
-}
