@@ -113,15 +113,15 @@ namespace LicenseModule.View
             try
             {
                
-                Configuration v = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
-                ConfigurationSection x = v.GetSection("appSettings");
-                KeyValueConfigurationCollection y = null;
-                y = v.AppSettings.Settings;
-                if (y.Count != 0)
+                Configuration appConfig = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
+                ConfigurationSection appSettingsSection = appConfig.GetSection("appSettings");
+                KeyValueConfigurationCollection appSettings = null;
+                appSettings = appConfig.AppSettings.Settings;
+                if (appSettings.Count != 0)
                 {
-                    if (x.SectionInformation.IsProtected)
-                        x.SectionInformation.UnprotectSection();
-                    Value = y[keyName].Value;
+                    if (appSettingsSection.SectionInformation.IsProtected)
+                        appSettingsSection.SectionInformation.UnprotectSection();
+                    Value = appSettings[keyName].Value;
                 }
             }
             catch (Exception)
