@@ -115,8 +115,7 @@ namespace LicenseModule.View
                
                 Configuration appConfig = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                 ConfigurationSection appSettingsSection = appConfig.GetSection("appSettings");
-                KeyValueConfigurationCollection appSettings = null;
-                appSettings = appConfig.AppSettings.Settings;
+                KeyValueConfigurationCollection appSettings = appConfig.AppSettings.Settings;
                 if (appSettings.Count != 0)
                 {
                     if (appSettingsSection.SectionInformation.IsProtected)
