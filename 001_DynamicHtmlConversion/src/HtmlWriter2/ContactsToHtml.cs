@@ -1,4 +1,3 @@
-using TORTEZA.CyriFen;
 using log4net;
 using log4net.Config;
 using TORTEZA.MailExaminerCommon;

@@ -8,7 +8,6 @@ using log4net;
 using log4net.Config;
 using System.Runtime.InteropServices;
 using TORTEZA.Writer;
-using TORTEZA.CyriFen;
 using TORTEZA.DalvoNix;
 using TORTEZA.MessagingHelper;
 using Aspose.Words;
