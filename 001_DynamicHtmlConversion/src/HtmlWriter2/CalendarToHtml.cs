@@ -134,7 +134,7 @@ namespace HtmlWriter2
 
                 AppointmentItem obj = (AppointmentItem)p_Params.objGenericMsgItem;
                 objSb = new StringBuilder();
-                PropertyInfo[] prop = ((object)obj).GetType().GetProperties();
+                PropertyInfo[] prop = obj.GetType().GetProperties();
                 objSb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
                 objSb.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(obj.Subject) + "</h1>");
                 objSb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
@@ -165,7 +165,7 @@ namespace HtmlWriter2
                         string name = info.Name;
                         if ((!name.Contains("_ID") && !name.Contains("RTF") && !name.Contains("ICSPath")) && !name.Contains("Attachments"))
                         {
-                            object obj3 = ((object)obj).GetType().GetProperty(name).GetValue((object)obj, null);
+                            object obj3 = obj.GetType().GetProperty(name).GetValue(obj, null);
                             if (name.Equals("Body") && obj.Body == null && obj.RTFBody != null)
                             {
 
@@ -176,7 +176,7 @@ namespace HtmlWriter2
                                 bool isAseposeLicensed = objasppdf.IsValidAsposeLicense(currentDirectoryPath);
                                 if (isAseposeLicensed)
                                 {
-                                    obj3 = ((object)obj).GetType().GetProperty("RTFBody").GetValue((object)obj, null);
+                                    obj3 = obj.GetType().GetProperty("RTFBody").GetValue(obj, null);
                                     var buffer_c = System.Text.Encoding.ASCII.GetBytes(obj.RTFBody);
 
                                     FileStream filestreams = new FileStream(p_Params.TempStorageFolderPath + "tempRTF.rtf", FileMode.Create, FileAccess.Write, FileShare.None);
@@ -317,7 +317,7 @@ namespace HtmlWriter2
 
             objSb = new StringBuilder();
 
-            PropertyInfo[] prop = ((object)obj).GetType().GetProperties();
+            PropertyInfo[] prop = obj.GetType().GetProperties();
 
             objSb.Append("<html><font face=\"Courier New,Arial\" size=4>");
             objSb.Append("<h1 align ='center'>" + obj.Subject + "</h1>");
@@ -332,7 +332,7 @@ namespace HtmlWriter2
                     string name = info.Name;
                     if ((!name.Contains("_ID") && !name.Contains("RTF") && !name.Contains("ICSPath")) && !name.Contains("Attachments"))
                     {
-                        object obj3 = ((object)obj).GetType().GetProperty(name).GetValue((object)obj, null);
+                        object obj3 = obj.GetType().GetProperty(name).GetValue(obj, null);
 
                         if (!string.IsNullOrEmpty(name) && obj3 != null)
                         {
@@ -451,7 +451,7 @@ namespace HtmlWriter2
                                 destAttPath = RemoveInvalidCharsFromFilePath(destAttPath);
                                 shortfileName = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref destAttPath);
 
-                                if (att.IsEmbeded && ((object)att.EmbeddedMessage).GetType().ToString() == "TORTEZA.DalvoNix.Mail")
+                                if (att.IsEmbeded && att.EmbeddedMessage.GetType().ToString() == "TORTEZA.DalvoNix.Mail")
                                 {
 
                                     MailManipulator mailItem = new MailManipulator();

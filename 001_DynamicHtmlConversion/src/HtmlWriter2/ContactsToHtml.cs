@@ -681,7 +681,7 @@ namespace HtmlWriter2
                                     FilePath = RemoveInvalidCharsFromFilePath(FilePath);
                                     isShortFilePath = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref FilePath);
 
-                                    if (att.IsEmbeded && ((Object)att.EmbeddedMessage).GetType().ToString() == "TORTEZA.DalvoNix.Mail")
+                                    if (att.IsEmbeded && att.EmbeddedMessage.GetType().ToString() == "TORTEZA.DalvoNix.Mail")
                                     {
                                         TORTEZA.MessagingHelper.MailManipulator objManipulator = new TORTEZA.MessagingHelper.MailManipulator();
                                         if (String.IsNullOrEmpty(att.Extension) || att.Extension.ToLower() == ".eml")

@@ -135,7 +135,7 @@ namespace HtmlWriter2
 
                 htmlDoc = new StringBuilder();
 
-                PropertyInfo[] props = ((object)objGenJournal).GetType().GetProperties();
+                PropertyInfo[] props = objGenJournal.GetType().GetProperties();
 
                 //
                 //Add header info
@@ -175,7 +175,7 @@ namespace HtmlWriter2
                         string value = null;
                         if (!propName.Contains("_ID") && !propName.Contains("RTF") && !propName.Contains("ICSPath") && !propName.Contains("Attachments"))
                         {
-                            objResult = ((object)objGenJournal).GetType().GetProperty(propName).GetValue(objGenJournal, null);
+                            objResult = objGenJournal.GetType().GetProperty(propName).GetValue(objGenJournal, null);
 
 
 
@@ -192,7 +192,7 @@ namespace HtmlWriter2
                                     bool status1 = fileProtectionAsposePDF.IsValidAsposeLicense(licenseFilePath);
                                     if (status1)
                                     {
-                                        objResult = ((object)objGenJournal).GetType().GetProperty("RTFBody").GetValue(objGenJournal, null);
+                                        objResult = objGenJournal.GetType().GetProperty("RTFBody").GetValue(objGenJournal, null);
 
                                         System.Text.Encoding enc = System.Text.Encoding.ASCII;
                                         byte[] buff = enc.GetBytes(objGenJournal.RTFBody);
@@ -216,7 +216,7 @@ namespace HtmlWriter2
 
                             if (objResult.ToString() == "01-01-0001 12:00:00 AM")
                             {
-                                objResult = ((object)objGenJournal).GetType().GetProperty("").GetValue(objGenJournal, null);
+                                objResult = objGenJournal.GetType().GetProperty("").GetValue(objGenJournal, null);
                             }
                             if (!String.IsNullOrEmpty(propName) && objResult != null)
                                 AppendProperty(propName, ref htmlDoc, objResult.ToString(), p_Params);
@@ -624,7 +624,7 @@ namespace HtmlWriter2
                                 filePath = RemoveInvalidCharsFromFilePath(filePath);
                                 blnrenamed = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref filePath);
 
-                                if (attach.IsEmbeded && ((object)attach.EmbeddedMessage).GetType().ToString() == "TORTEZA.DalvoNix.Mail")
+                                if (attach.IsEmbeded && attach.EmbeddedMessage.GetType().ToString() == "TORTEZA.DalvoNix.Mail")
                                 {
                                     MailManipulator manipulator = new MailManipulator();
                                     if (String.IsNullOrEmpty(attach.Extension) || attach.Extension.ToLower() == ".eml")
