@@ -210,8 +210,7 @@ namespace HtmlWriter2
 
                 p_Params.pdfPageDetails.Font_Size = FontSize;
                 objSb.Append("</body></table></html>");
-                var value = objSb.ToString();
-                p_Params.HtmlContent = value;
+                p_Params.HtmlContent = objSb.ToString();
 
                 if (File.Exists(SavedFilePath))
                 {

@@ -57,8 +57,7 @@ namespace HtmlWriter2
 
                 try
                 {
-                    string strFilePath = XmlFilePath;
-                    if (File.Exists(strFilePath))
+                    if (File.Exists(XmlFilePath))
                     {
                         FileProtection objFileProt = new FileProtection();
                         string xmlContent = objFileProt.DecryptXMLFile(XmlFilePath);

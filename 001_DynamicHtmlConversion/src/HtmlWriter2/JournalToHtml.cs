@@ -109,8 +109,6 @@ namespace HtmlWriter2
             // We are getting File not Exists issue.
             //
             string HtmlCreated = p_Params.TempStorageFolderPath + Path.DirectorySeparatorChar + rndName.Next() + ".html";
-            int emptyValue = 0;
-
             string FontSize = p_Params.pdfPageDetails.Font_Size;
 
             try
@@ -140,7 +138,7 @@ namespace HtmlWriter2
                 //
                 //Add header info
                 //
-                htmlDoc.Append("<html>" + "<font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
+                htmlDoc.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
                 htmlDoc.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(objGenJournal.Subject) + "</h1>");
                 htmlDoc.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
 
@@ -194,19 +192,18 @@ namespace HtmlWriter2
                                     {
                                         objResult = objGenJournal.GetType().GetProperty("RTFBody").GetValue(objGenJournal, null);
 
-                                        System.Text.Encoding enc = System.Text.Encoding.ASCII;
-                                        byte[] buff = enc.GetBytes(objGenJournal.RTFBody);
-                                        FileStream fs = new FileStream(p_Params.TempStorageFolderPath + "temp" + "RTF" + ".rtf", FileMode.Create, FileAccess.Write, FileShare.None);
+                                        byte[] buff = Encoding.ASCII.GetBytes(objGenJournal.RTFBody);
+                                        FileStream fs = new FileStream(p_Params.TempStorageFolderPath + "tempRTF.rtf", FileMode.Create, FileAccess.Write, FileShare.None);
                                         if (buff != null)
                                         {
-                                            fs.Write(buff, emptyValue, buff.Length);
+                                            fs.Write(buff, 0, buff.Length);
                                             fs.Close();
                                             fs = null;
                                         }
 
-                                        Document document = new Document(p_Params.TempStorageFolderPath + "temp" + "RTF" + ".rtf");
-                                        document.Save(p_Params.TempStorageFolderPath + "Output" + ".html");
-                                        objResult = File.ReadAllText(p_Params.TempStorageFolderPath + "Output" + ".html");
+                                        Document document = new Document(p_Params.TempStorageFolderPath + "tempRTF.rtf");
+                                        document.Save(p_Params.TempStorageFolderPath + "Output.html");
+                                        objResult = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
 
                                         objResult = HTMLToText(objResult.ToString());
                                     }
@@ -230,11 +227,11 @@ namespace HtmlWriter2
                     }
                 }//Append row for each property
                 p_Params.pdfPageDetails.Font_Size = FontSize;
-                htmlDoc.Append("</table>" + "</html>");
+                htmlDoc.Append("</table></html>");
                 p_Params.HtmlContent = htmlDoc.ToString();
                 objFileStream = new FileStream(HtmlCreated, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 buffer = Encoding.UTF8.GetBytes(htmlDoc.ToString());
-                objFileStream.Write(buffer, emptyValue, buffer.Length);
+                objFileStream.Write(buffer, 0, buffer.Length);
                 if (File.Exists(SavedFilePath))
                 {
                     SavedFilePath = CreateNewFileIsFileExistAlready(SavedFilePath);

@@ -147,7 +147,7 @@ namespace HtmlWriter2
                     else
                     {
                         int fontSizeDif = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        addFontSizeTo = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32((10 + 1) + fontSizeDif);
+                        addFontSizeTo = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(11 + fontSizeDif);
                     }
                     p_Params.pdfPageDetails.Font_Size = addFontSizeTo.ToString();
                 }
