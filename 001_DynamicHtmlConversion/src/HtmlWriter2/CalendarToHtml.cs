@@ -114,7 +114,7 @@ namespace HtmlWriter2
             StringBuilder objSb = null;
             byte[] buffer = null;
             FileStream fStream = null;
-            string fileNameWithInvalidChars = null;
+            string fileNameWithoutInvalidChars = null;
             Random rand = new Random();
             string HtmlCreated = p_Params.TempStorageFolderPath + Path.DirectorySeparatorChar + rand.Next() + ".html";
 
@@ -126,8 +126,8 @@ namespace HtmlWriter2
             string FontSize = p_Params.pdfPageDetails.Font_Size;
             try
             {
-                fileNameWithInvalidChars = RemoveInvalidCharsFromFileName(p_Params.DestinationFileNameWithoutExtension);
-                SavedFilePath = p_Params.DestinationFolderPath.TrimEnd(new char[] { '\\' }) + "\\" + fileNameWithInvalidChars + ".html";
+                fileNameWithoutInvalidChars = RemoveInvalidCharsFromFileName(p_Params.DestinationFileNameWithoutExtension);
+                SavedFilePath = p_Params.DestinationFolderPath.TrimEnd(new char[] { '\\' }) + "\\" + fileNameWithoutInvalidChars + ".html";
 
                 if (!Directory.Exists(p_Params.DestinationFolderPath))
                     Directory.CreateDirectory(p_Params.DestinationFolderPath);
@@ -165,7 +165,7 @@ namespace HtmlWriter2
                         string name = info.Name;
                         if ((!name.Contains("_ID") && !name.Contains("RTF") && !name.Contains("ICSPath")) && !name.Contains("Attachments"))
                         {
-                            object obj3 = obj.GetType().GetProperty(name).GetValue(obj, null);
+                            object propValue = obj.GetType().GetProperty(name).GetValue(obj, null);
                             if (name.Equals("Body") && obj.Body == null && obj.RTFBody != null)
                             {
 
@@ -176,7 +176,7 @@ namespace HtmlWriter2
                                 bool isAseposeLicensed = objasppdf.IsValidAsposeLicense(currentDirectoryPath);
                                 if (isAseposeLicensed)
                                 {
-                                    obj3 = obj.GetType().GetProperty("RTFBody").GetValue(obj, null);
+                                    propValue = obj.GetType().GetProperty("RTFBody").GetValue(obj, null);
                                     var buffer_c = System.Text.Encoding.ASCII.GetBytes(obj.RTFBody);
 
                                     FileStream filestreams = new FileStream(p_Params.TempStorageFolderPath + "tempRTF.rtf", FileMode.Create, FileAccess.Write, FileShare.None);
@@ -190,15 +190,15 @@ namespace HtmlWriter2
                                     //Converting RTF content to test Html.
                                     Aspose.Words.Document doc = new Aspose.Words.Document(p_Params.TempStorageFolderPath + "tempRTF.rtf");
                                     doc.Save(p_Params.TempStorageFolderPath + "Output.html");
-                                    obj3 = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
+                                    propValue = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
                                 }
                             }
-                            if (obj3.ToString() == "01-01-0001 12:00:00 AM")
+                            if (propValue.ToString() == "01-01-0001 12:00:00 AM")
                             {
-                                obj3 = null;
+                                propValue = null;
                             }
-                            if (!string.IsNullOrEmpty(name) && obj3 != null)
-                                AppendProperty(name, ref objSb, name.Equals("Body") && obj.Body == null ? obj3.ToString() : System.Net.WebUtility.HtmlEncode(obj3.ToString()), p_Params);
+                            if (!string.IsNullOrEmpty(name) && propValue != null)
+                                AppendProperty(name, ref objSb, name.Equals("Body") && obj.Body == null ? propValue.ToString() : System.Net.WebUtility.HtmlEncode(propValue.ToString()), p_Params);
                         }
                     }
                     catch (Exception ex)
@@ -331,12 +331,12 @@ namespace HtmlWriter2
                     string name = info.Name;
                     if ((!name.Contains("_ID") && !name.Contains("RTF") && !name.Contains("ICSPath")) && !name.Contains("Attachments"))
                     {
-                        object obj3 = obj.GetType().GetProperty(name).GetValue(obj, null);
+                        object propValue = obj.GetType().GetProperty(name).GetValue(obj, null);
 
-                        if (!string.IsNullOrEmpty(name) && obj3 != null)
+                        if (!string.IsNullOrEmpty(name) && propValue != null)
                         {
                             objSb.Append("<tr><td><b>" + name + ":</b> </td>");
-                            objSb.Append("<td>" + obj3.ToString() + "</td>");
+                            objSb.Append("<td>" + propValue.ToString() + "</td>");
                             objSb.Append("</tr>");
                         }
                     }

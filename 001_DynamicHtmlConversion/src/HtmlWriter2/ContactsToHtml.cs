@@ -206,16 +206,16 @@ namespace HtmlWriter2
                 byte[] byData = null;
                 FileStream fs = null;
                 bool isShortFilePath = false ;
-                string strRTFBody = null;
+                string strFileName = null;
                 Random rndm = new Random();
                 string strTempPath = p_Params.TempStorageFolderPath + Path.DirectorySeparatorChar.ToString() + rndm.Next().ToString() + ".html";
                 int shortFilePathId = 0;
                 string FontSize = p_Params.pdfPageDetails.Font_Size;
                 try
                 {
-                    strRTFBody = this.RemoveInvalidCharsFromFileName(p_Params.DestinationFileNameWithoutExtension);
+                    strFileName = this.RemoveInvalidCharsFromFileName(p_Params.DestinationFileNameWithoutExtension);
 
-                    SavedFilePath = p_Params.DestinationFolderPath.TrimEnd(new char[] { '\\' }) + Path.DirectorySeparatorChar  + strRTFBody + ".html";
+                    SavedFilePath = p_Params.DestinationFolderPath.TrimEnd(new char[] { '\\' }) + Path.DirectorySeparatorChar  + strFileName + ".html";
                     
                     ContactItem objCntItm = (ContactItem)p_Params.objGenericMsgItem;
                     objbuild = new StringBuilder();
@@ -761,23 +761,23 @@ namespace HtmlWriter2
             public string RemoveInvalidCharsFromFilePath(string p_strFilePath)
             {
                 string removeInvalid = p_strFilePath;
-                string destination = null;
-                string dest = null;
+                string driveName = null;
+                string pathAfterDrive = null;
                 try
                 {
-                    destination = p_strFilePath.Substring(0, p_strFilePath.IndexOf("\\", 0));
-                    dest = p_strFilePath.Substring(p_strFilePath.IndexOf("\\", 0));
+                    driveName = p_strFilePath.Substring(0, p_strFilePath.IndexOf("\\", 0));
+                    pathAfterDrive = p_strFilePath.Substring(p_strFilePath.IndexOf("\\", 0));
                     foreach (char c in Path.GetInvalidPathChars())
                     {
-                        dest = dest.Replace(c, '_');
+                        pathAfterDrive = pathAfterDrive.Replace(c, '_');
                     }
-                    dest = dest.Replace("*", "_");//remove * (asterisk) symbol, as it is a reserved character
-                    dest = dest.Replace("\"", "_");//remove " (quote) symbol, as it is a reserved character
-                    dest = dest.Replace("?", "_"); //remove ? (question mark) symbol, as it is a reserved character
-                    dest = dest.Replace("/", "_"); //remove / (forward slash ) symbol, as it is a reserved character
-                    dest = dest.Replace(">", "_");  //remove > (greater than) symbol, as it is a reserved character
-                    dest = dest.Replace("<", "_"); //remove < (less than) symbol, as it is a reserved character
-                    dest = dest.Replace(":", "_"); //remove : (colon) symbol, as it is a reserved character
+                    pathAfterDrive = pathAfterDrive.Replace("*", "_");//remove * (asterisk) symbol, as it is a reserved character
+                    pathAfterDrive = pathAfterDrive.Replace("\"", "_");//remove " (quote) symbol, as it is a reserved character
+                    pathAfterDrive = pathAfterDrive.Replace("?", "_"); //remove ? (question mark) symbol, as it is a reserved character
+                    pathAfterDrive = pathAfterDrive.Replace("/", "_"); //remove / (forward slash ) symbol, as it is a reserved character
+                    pathAfterDrive = pathAfterDrive.Replace(">", "_");  //remove > (greater than) symbol, as it is a reserved character
+                    pathAfterDrive = pathAfterDrive.Replace("<", "_"); //remove < (less than) symbol, as it is a reserved character
+                    pathAfterDrive = pathAfterDrive.Replace(":", "_"); //remove : (colon) symbol, as it is a reserved character
                 }
                 catch (Exception ex)
                 {
@@ -785,7 +785,7 @@ namespace HtmlWriter2
                     Message.ObjLogger.Error("StackTrace ::" + ex.StackTrace);
                 }
 
-                return destination + dest;
+                return driveName + pathAfterDrive;
 
             }
             #endregion

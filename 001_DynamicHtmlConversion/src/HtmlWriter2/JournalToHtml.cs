@@ -408,7 +408,7 @@ namespace HtmlWriter2
             bool blnresult = false;
             string FileName = DestinationFilePath;
             string TempFileName = null;
-            string temp = null;
+            string FileExtension = null;
             try
             {
                 if (!String.IsNullOrEmpty(FileName))
@@ -423,7 +423,7 @@ namespace HtmlWriter2
                     try
                     {
                         TempFileName = TempFileName.Substring(0, TempFileName.LastIndexOf('.'));
-                        temp = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('.'));
+                        FileExtension = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('.'));
                     }
                     catch (Exception)
                     { }
@@ -507,17 +507,17 @@ namespace HtmlWriter2
                         }
                         else
                         {
-                            DestinationFilePath = FileName + temp;
+                            DestinationFilePath = FileName + FileExtension;
                         }
 
-                        string NewFileName = FileName + temp;
+                        string NewFileName = FileName + FileExtension;
                         if (File.Exists(NewFileName))
                         {
                             NewFileName = CreateNewFileIsFileExistAlready(NewFileName);
                             FileName = NewFileName;
                         }
                         else
-                            FileName = FileName + temp;
+                            FileName = FileName + FileExtension;
 
                     }
                     else

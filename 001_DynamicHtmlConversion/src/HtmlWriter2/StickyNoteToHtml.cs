@@ -708,25 +708,25 @@ namespace HtmlWriter2
         public string RemoveInvalidCharsFromFilePath(string p_strFilePath)
         {
             string DriveName = null;
-            string InvalidChar = null;
+            string PathAfterDrive = null;
             try
             {
                 //To Get the drive name
                 DriveName = p_strFilePath.Substring(0, p_strFilePath.IndexOf("\\"));
                 //Get the remaining path after the drive name
-                InvalidChar = p_strFilePath.Substring(p_strFilePath.IndexOf("\\"));
+                PathAfterDrive = p_strFilePath.Substring(p_strFilePath.IndexOf("\\"));
                 char[] invalidFileNameChars = Path.GetInvalidPathChars();
                 foreach (char invalidfilechar in invalidFileNameChars)
                 {
-                    InvalidChar = InvalidChar.Replace(invalidfilechar, '_');
+                    PathAfterDrive = PathAfterDrive.Replace(invalidfilechar, '_');
                 }
-                InvalidChar = InvalidChar.Replace("*", "_");
-                InvalidChar = InvalidChar.Replace("\"", "_");
-                InvalidChar = InvalidChar.Replace("?", "_");
-                InvalidChar = InvalidChar.Replace("/", "_");
-                InvalidChar = InvalidChar.Replace(">", "_");
-                InvalidChar = InvalidChar.Replace("<", "_");
-                InvalidChar = InvalidChar.Replace(":", "_");
+                PathAfterDrive = PathAfterDrive.Replace("*", "_");
+                PathAfterDrive = PathAfterDrive.Replace("\"", "_");
+                PathAfterDrive = PathAfterDrive.Replace("?", "_");
+                PathAfterDrive = PathAfterDrive.Replace("/", "_");
+                PathAfterDrive = PathAfterDrive.Replace(">", "_");
+                PathAfterDrive = PathAfterDrive.Replace("<", "_");
+                PathAfterDrive = PathAfterDrive.Replace(":", "_");
             }
             catch (Exception e)
             {
@@ -734,7 +734,7 @@ namespace HtmlWriter2
                 Message.ObjLogger.Error("StackTrace ::" + e.StackTrace);
             }
 
-            return DriveName + InvalidChar;
+            return DriveName + PathAfterDrive;
         }
         #endregion
     }

@@ -161,7 +161,7 @@ namespace HtmlWriter2
                         string propertyName = propertyInfo.Name;
                         if (!propertyName.Contains("_ID") && !propertyName.Contains("RTF") && !propertyName.Contains("ICSPath") && !propertyName.Contains("Attachments"))
                         {
-                            object o = taskitem.GetType().GetProperty(propertyName).GetValue(taskitem, null);
+                            object propValue = taskitem.GetType().GetProperty(propertyName).GetValue(taskitem, null);
                             if (propertyName.Equals("Body"))
                             {
                                 if (taskitem.Body == null)
@@ -173,7 +173,7 @@ namespace HtmlWriter2
                                         bool IsInstance = obj.IsValidAsposeLicense(path);
                                         if (IsInstance)
                                         {
-                                            o = taskitem.GetType().GetProperty("RTFBody").GetValue(taskitem, null);
+                                            propValue = taskitem.GetType().GetProperty("RTFBody").GetValue(taskitem, null);
                                             byte[] result = Encoding.ASCII.GetBytes(taskitem.RTFBody);
                                             FileStream oFileStream = new FileStream(p_Params.TempStorageFolderPath + "tempRTF.rtf", FileMode.Create, FileAccess.Write, FileShare.None);
 
@@ -186,31 +186,31 @@ namespace HtmlWriter2
 
                                             var doc = new Aspose.Words.Document(p_Params.TempStorageFolderPath + "tempRTF.rtf");
                                             doc.Save(p_Params.TempStorageFolderPath + "Output.html");
-                                            o = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
-                                            o = HTMLToText(o.ToString());
+                                            propValue = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
+                                            propValue = HTMLToText(propValue.ToString());
                                         }
                                     }
                                 }
                             }
 
-                            if (o.ToString() == "01-01-0001 12:00:00 AM")
+                            if (propValue.ToString() == "01-01-0001 12:00:00 AM")
                             {
-                                o = null;
+                                propValue = null;
                             }
 
-                            if (propertyName == "ReminderSet" && Boolean.Parse(o.ToString()))
+                            if (propertyName == "ReminderSet" && Boolean.Parse(propValue.ToString()))
                             {
                                 m_bIsReminderSet = true;
                             }
-                            if (!string.IsNullOrEmpty(propertyName) && o != null)
+                            if (!string.IsNullOrEmpty(propertyName) && propValue != null)
                                 if (propertyName == "ReminderTime")
                                 {
                                     if (m_bIsReminderSet)
-                                        AppendProperty(propertyName, ref sb, o.ToString(), p_Params);
+                                        AppendProperty(propertyName, ref sb, propValue.ToString(), p_Params);
                                 }
                                 else
                                 {
-                                    AppendProperty(propertyName, ref sb, o.ToString(), p_Params);
+                                    AppendProperty(propertyName, ref sb, propValue.ToString(), p_Params);
                                 }
                         }
                     }
