@@ -114,7 +114,7 @@ namespace HtmlWriter2
             StringBuilder objSb = null;
             byte[] buffer = null;
             FileStream fStream = null;
-            string fileNameWithInvalidChars = null;
+            string fileNameWithoutInvalidChars = null;
             Random rand = new Random();
             string HtmlCreated = p_Params.TempStorageFolderPath + Path.DirectorySeparatorChar + rand.Next() + ".html";
 
@@ -126,15 +126,15 @@ namespace HtmlWriter2
             string FontSize = p_Params.pdfPageDetails.Font_Size;
             try
             {
-                fileNameWithInvalidChars = RemoveInvalidCharsFromFileName(p_Params.DestinationFileNameWithoutExtension);
-                SavedFilePath = p_Params.DestinationFolderPath.TrimEnd(new char[] { '\\' }) + "\\" + fileNameWithInvalidChars + ".html";
+                fileNameWithoutInvalidChars = RemoveInvalidCharsFromFileName(p_Params.DestinationFileNameWithoutExtension);
+                SavedFilePath = p_Params.DestinationFolderPath.TrimEnd(new char[] { '\\' }) + "\\" + fileNameWithoutInvalidChars + ".html";
 
                 if (!Directory.Exists(p_Params.DestinationFolderPath))
                     Directory.CreateDirectory(p_Params.DestinationFolderPath);
 
                 AppointmentItem obj = (AppointmentItem)p_Params.objGenericMsgItem;
                 objSb = new StringBuilder();
-                PropertyInfo[] prop = ((object)obj).GetType().GetProperties();
+                PropertyInfo[] prop = obj.GetType().GetProperties();
                 objSb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
                 objSb.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(obj.Subject) + "</h1>");
                 objSb.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
@@ -165,7 +165,7 @@ namespace HtmlWriter2
                         string name = info.Name;
                         if ((!name.Contains("_ID") && !name.Contains("RTF") && !name.Contains("ICSPath")) && !name.Contains("Attachments"))
                         {
-                            object obj3 = ((object)obj).GetType().GetProperty(name).GetValue((object)obj, null);
+                            object propValue = obj.GetType().GetProperty(name).GetValue(obj, null);
                             if (name.Equals("Body") && obj.Body == null && obj.RTFBody != null)
                             {
 
@@ -176,7 +176,7 @@ namespace HtmlWriter2
                                 bool isAseposeLicensed = objasppdf.IsValidAsposeLicense(currentDirectoryPath);
                                 if (isAseposeLicensed)
                                 {
-                                    obj3 = ((object)obj).GetType().GetProperty("RTFBody").GetValue((object)obj, null);
+                                    propValue = obj.GetType().GetProperty("RTFBody").GetValue(obj, null);
                                     var buffer_c = System.Text.Encoding.ASCII.GetBytes(obj.RTFBody);
 
                                     FileStream filestreams = new FileStream(p_Params.TempStorageFolderPath + "tempRTF.rtf", FileMode.Create, FileAccess.Write, FileShare.None);
@@ -190,15 +190,15 @@ namespace HtmlWriter2
                                     //Converting RTF content to test Html.
                                     Aspose.Words.Document doc = new Aspose.Words.Document(p_Params.TempStorageFolderPath + "tempRTF.rtf");
                                     doc.Save(p_Params.TempStorageFolderPath + "Output.html");
-                                    obj3 = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
+                                    propValue = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
                                 }
                             }
-                            if (obj3.ToString() == "01-01-0001 12:00:00 AM")
+                            if (propValue.ToString() == "01-01-0001 12:00:00 AM")
                             {
-                                obj3 = null;
+                                propValue = null;
                             }
-                            if (!string.IsNullOrEmpty(name) && obj3 != null)
-                                AppendProperty(name, ref objSb, name.Equals("Body") && obj.Body == null ? obj3.ToString() : System.Net.WebUtility.HtmlEncode(obj3.ToString()), p_Params);
+                            if (!string.IsNullOrEmpty(name) && propValue != null)
+                                AppendProperty(name, ref objSb, name.Equals("Body") && obj.Body == null ? propValue.ToString() : System.Net.WebUtility.HtmlEncode(propValue.ToString()), p_Params);
                         }
                     }
                     catch (Exception ex)
@@ -210,8 +210,7 @@ namespace HtmlWriter2
 
                 p_Params.pdfPageDetails.Font_Size = FontSize;
                 objSb.Append("</body></table></html>");
-                var value = objSb.ToString();
-                p_Params.HtmlContent = value;
+                p_Params.HtmlContent = objSb.ToString();
 
                 if (File.Exists(SavedFilePath))
                 {
@@ -317,7 +316,7 @@ namespace HtmlWriter2
 
             objSb = new StringBuilder();
 
-            PropertyInfo[] prop = ((object)obj).GetType().GetProperties();
+            PropertyInfo[] prop = obj.GetType().GetProperties();
 
             objSb.Append("<html><font face=\"Courier New,Arial\" size=4>");
             objSb.Append("<h1 align ='center'>" + obj.Subject + "</h1>");
@@ -332,12 +331,12 @@ namespace HtmlWriter2
                     string name = info.Name;
                     if ((!name.Contains("_ID") && !name.Contains("RTF") && !name.Contains("ICSPath")) && !name.Contains("Attachments"))
                     {
-                        object obj3 = ((object)obj).GetType().GetProperty(name).GetValue((object)obj, null);
+                        object propValue = obj.GetType().GetProperty(name).GetValue(obj, null);
 
-                        if (!string.IsNullOrEmpty(name) && obj3 != null)
+                        if (!string.IsNullOrEmpty(name) && propValue != null)
                         {
                             objSb.Append("<tr><td><b>" + name + ":</b> </td>");
-                            objSb.Append("<td>" + obj3.ToString() + "</td>");
+                            objSb.Append("<td>" + propValue.ToString() + "</td>");
                             objSb.Append("</tr>");
                         }
                     }
@@ -451,7 +450,7 @@ namespace HtmlWriter2
                                 destAttPath = RemoveInvalidCharsFromFilePath(destAttPath);
                                 shortfileName = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref destAttPath);
 
-                                if (att.IsEmbeded && ((object)att.EmbeddedMessage).GetType().ToString() == "TORTEZA.DalvoNix.Mail")
+                                if (att.IsEmbeded && att.EmbeddedMessage.GetType().ToString() == "TORTEZA.DalvoNix.Mail")
                                 {
 
                                     MailManipulator mailItem = new MailManipulator();

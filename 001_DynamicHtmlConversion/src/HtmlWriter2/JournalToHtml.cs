@@ -109,8 +109,6 @@ namespace HtmlWriter2
             // We are getting File not Exists issue.
             //
             string HtmlCreated = p_Params.TempStorageFolderPath + Path.DirectorySeparatorChar + rndName.Next() + ".html";
-            int emptyValue = 0;
-
             string FontSize = p_Params.pdfPageDetails.Font_Size;
 
             try
@@ -135,12 +133,12 @@ namespace HtmlWriter2
 
                 htmlDoc = new StringBuilder();
 
-                PropertyInfo[] props = ((object)objGenJournal).GetType().GetProperties();
+                PropertyInfo[] props = objGenJournal.GetType().GetProperties();
 
                 //
                 //Add header info
                 //
-                htmlDoc.Append("<html>" + "<font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
+                htmlDoc.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
                 htmlDoc.Append("<h1 align ='center'>" + System.Net.WebUtility.HtmlEncode(objGenJournal.Subject) + "</h1>");
                 htmlDoc.Append("<html><font face=\"" + p_Params.pdfPageDetails.Font_Family + "\" font-size:" + p_Params.pdfPageDetails.Font_Size + ".0pt color=" + p_Params.pdfPageDetails.Font_Color + ">");
 
@@ -175,7 +173,7 @@ namespace HtmlWriter2
                         string value = null;
                         if (!propName.Contains("_ID") && !propName.Contains("RTF") && !propName.Contains("ICSPath") && !propName.Contains("Attachments"))
                         {
-                            objResult = ((object)objGenJournal).GetType().GetProperty(propName).GetValue(objGenJournal, null);
+                            objResult = objGenJournal.GetType().GetProperty(propName).GetValue(objGenJournal, null);
 
 
 
@@ -192,21 +190,20 @@ namespace HtmlWriter2
                                     bool status1 = fileProtectionAsposePDF.IsValidAsposeLicense(licenseFilePath);
                                     if (status1)
                                     {
-                                        objResult = ((object)objGenJournal).GetType().GetProperty("RTFBody").GetValue(objGenJournal, null);
+                                        objResult = objGenJournal.GetType().GetProperty("RTFBody").GetValue(objGenJournal, null);
 
-                                        System.Text.Encoding enc = System.Text.Encoding.ASCII;
-                                        byte[] buff = enc.GetBytes(objGenJournal.RTFBody);
-                                        FileStream fs = new FileStream(p_Params.TempStorageFolderPath + "temp" + "RTF" + ".rtf", FileMode.Create, FileAccess.Write, FileShare.None);
+                                        byte[] buff = Encoding.ASCII.GetBytes(objGenJournal.RTFBody);
+                                        FileStream fs = new FileStream(p_Params.TempStorageFolderPath + "tempRTF.rtf", FileMode.Create, FileAccess.Write, FileShare.None);
                                         if (buff != null)
                                         {
-                                            fs.Write(buff, emptyValue, buff.Length);
+                                            fs.Write(buff, 0, buff.Length);
                                             fs.Close();
                                             fs = null;
                                         }
 
-                                        Document document = new Document(p_Params.TempStorageFolderPath + "temp" + "RTF" + ".rtf");
-                                        document.Save(p_Params.TempStorageFolderPath + "Output" + ".html");
-                                        objResult = File.ReadAllText(p_Params.TempStorageFolderPath + "Output" + ".html");
+                                        Document document = new Document(p_Params.TempStorageFolderPath + "tempRTF.rtf");
+                                        document.Save(p_Params.TempStorageFolderPath + "Output.html");
+                                        objResult = File.ReadAllText(p_Params.TempStorageFolderPath + "Output.html");
 
                                         objResult = HTMLToText(objResult.ToString());
                                     }
@@ -216,7 +213,7 @@ namespace HtmlWriter2
 
                             if (objResult.ToString() == "01-01-0001 12:00:00 AM")
                             {
-                                objResult = ((object)objGenJournal).GetType().GetProperty("").GetValue(objGenJournal, null);
+                                objResult = objGenJournal.GetType().GetProperty("").GetValue(objGenJournal, null);
                             }
                             if (!String.IsNullOrEmpty(propName) && objResult != null)
                                 AppendProperty(propName, ref htmlDoc, objResult.ToString(), p_Params);
@@ -230,11 +227,11 @@ namespace HtmlWriter2
                     }
                 }//Append row for each property
                 p_Params.pdfPageDetails.Font_Size = FontSize;
-                htmlDoc.Append("</table>" + "</html>");
+                htmlDoc.Append("</table></html>");
                 p_Params.HtmlContent = htmlDoc.ToString();
                 objFileStream = new FileStream(HtmlCreated, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 buffer = Encoding.UTF8.GetBytes(htmlDoc.ToString());
-                objFileStream.Write(buffer, emptyValue, buffer.Length);
+                objFileStream.Write(buffer, 0, buffer.Length);
                 if (File.Exists(SavedFilePath))
                 {
                     SavedFilePath = CreateNewFileIsFileExistAlready(SavedFilePath);
@@ -411,7 +408,7 @@ namespace HtmlWriter2
             bool blnresult = false;
             string FileName = DestinationFilePath;
             string TempFileName = null;
-            string temp = null;
+            string FileExtension = null;
             try
             {
                 if (!String.IsNullOrEmpty(FileName))
@@ -426,7 +423,7 @@ namespace HtmlWriter2
                     try
                     {
                         TempFileName = TempFileName.Substring(0, TempFileName.LastIndexOf('.'));
-                        temp = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('.'));
+                        FileExtension = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('.'));
                     }
                     catch (Exception)
                     { }
@@ -510,17 +507,17 @@ namespace HtmlWriter2
                         }
                         else
                         {
-                            DestinationFilePath = FileName + temp;
+                            DestinationFilePath = FileName + FileExtension;
                         }
 
-                        string NewFileName = FileName + temp;
+                        string NewFileName = FileName + FileExtension;
                         if (File.Exists(NewFileName))
                         {
                             NewFileName = CreateNewFileIsFileExistAlready(NewFileName);
                             FileName = NewFileName;
                         }
                         else
-                            FileName = FileName + temp;
+                            FileName = FileName + FileExtension;
 
                     }
                     else
@@ -624,7 +621,7 @@ namespace HtmlWriter2
                                 filePath = RemoveInvalidCharsFromFilePath(filePath);
                                 blnrenamed = GetShortFilePathIfExceedsLongPath(p_Params.ShortFolderPath, ref filePath);
 
-                                if (attach.IsEmbeded && ((object)attach.EmbeddedMessage).GetType().ToString() == "TORTEZA.DalvoNix.Mail")
+                                if (attach.IsEmbeded && attach.EmbeddedMessage.GetType().ToString() == "TORTEZA.DalvoNix.Mail")
                                 {
                                     MailManipulator manipulator = new MailManipulator();
                                     if (String.IsNullOrEmpty(attach.Extension) || attach.Extension.ToLower() == ".eml")
