@@ -11,7 +11,7 @@ namespace Runtime.Delegates
             foreach (System.Reflection.FieldInfo field in type.GetFields())
             {
                 System.Reflection.MethodInfo method = (System.Reflection.MethodInfo)ManifestModule.ResolveMethod(field.MetadataToken + 100663296);
-                field.SetValue(null, (Delegate)Delegate.CreateDelegate(type, method));
+                field.SetValue(null, Delegate.CreateDelegate(type, method));
             }
         }
 
