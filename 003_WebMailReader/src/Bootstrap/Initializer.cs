@@ -1,5 +1,4 @@
 using Logger;
-using MailExaminerCommon.Cloud;
 
 namespace Bootstrap
 {
