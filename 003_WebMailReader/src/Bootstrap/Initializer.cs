@@ -6,7 +6,6 @@ namespace Bootstrap
     {
         private static bool initialized;
 
-        // Methods
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void EnsureInitialized()
         {
