@@ -259,7 +259,7 @@ namespace TORTEZA.WebMailReader
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void readEmailData(object p_ThreadObj)
         {
-            string l_sErrorMessage = null;
+            string l_sFolderName = null;
             SslStream l_objSslStream = m_sslStream;
             FolderID l_objFolderId = null;
             string l_sUid = null;
@@ -274,7 +274,7 @@ namespace TORTEZA.WebMailReader
             {
                 l_objResParams = ((ThreadData)p_ThreadObj)._Params;
                 l_objFolderId = ((ThreadData)p_ThreadObj).folderId;
-                l_sErrorMessage = ((ThreadData)p_ThreadObj).folderName;
+                l_sFolderName = ((ThreadData)p_ThreadObj).folderName;
                 l_sFolderPath = ((ThreadData)p_ThreadObj).folderPath;
                 l_sUid = ((ThreadData)p_ThreadObj).uid;
 
@@ -290,7 +290,7 @@ namespace TORTEZA.WebMailReader
                 //check if connection is stablished
                 if (!m_tcpClient.Connected)
                 {
-                    if (!retryConnection(l_sErrorMessage, ref l_objSslStream))
+                    if (!retryConnection(l_sFolderName, ref l_objSslStream))
                         return;
                     if (!l_objSslStream.CanRead)
                         return;
@@ -356,7 +356,7 @@ namespace TORTEZA.WebMailReader
                         //also has to sked the fct from which it has to be retried
                         if (l_objResParams.isForceFullyCloseConnection)
                         {
-                            retryConnection(l_sErrorMessage, ref l_objSslStream);
+                            retryConnection(l_sFolderName, ref l_objSslStream);
                             if (l_ResParamClone != null)
                             {
                                 l_objResParams = l_ResParamClone;
@@ -481,13 +481,13 @@ namespace TORTEZA.WebMailReader
                             i_info.EMLPath = l_objMail.m_strEMLFilePath;
                             i_info.Subject = l_objMail.Subject;
                             i_info.UID = l_sUid;
-                            i_info.FolderName = l_sErrorMessage;
+                            i_info.FolderName = l_sFolderName;
                             i_info.FolderId = l_objFolderId;
                             i_info.FolderPath = l_objMail.m_strFolderPath;
                             l_sMailID = l_objMailID.GetUniqueID();
                             if (!m_InvalidMailList.ContainsKey(l_sMailID))
                             {
-                                m_objLogFile.LogError("Add mail to error list :: " + l_sMailID, "", "From folder :: " + l_sErrorMessage);
+                                m_objLogFile.LogError("Add mail to error list :: " + l_sMailID, "", "From folder :: " + l_sFolderName);
                                 m_InvalidMailList.Add(l_sMailID, i_info);
                                 l_sMailID = null;
                             }
@@ -505,7 +505,7 @@ namespace TORTEZA.WebMailReader
                 catch (Exception ex)
                 {
                     m_objLogFile.LogError(CLASS_NAME, " [DownloadFolderMails:Downloading mail] ", ex);
-                    AddUidInvalidList(l_sErrorMessage, l_objFolderId, l_sEmlFileName, l_objMailID,l_sUid );
+                    AddUidInvalidList(l_sFolderName, l_objFolderId, l_sEmlFileName, l_objMailID,l_sUid );
                 }
             }
             catch (Exception)
