@@ -34,7 +34,7 @@ namespace TORTEZA.WebMailReader
 
             ReceiveResponseParams objResponseParam = null;
             string strunisoft_Read_FileName_for_processing = null;
-            string Destination_Path = null;
+            string WebMail_FolderPath = null;
             MailManipulator m_objMailManipulator = null;
             MailID objMailID = null;
 
@@ -45,7 +45,7 @@ namespace TORTEZA.WebMailReader
             {
                 objFolderID = ((ThreadData)p_ThreadObj).folderId;
                 WebMail_FolderName = ((ThreadData)p_ThreadObj).folderName;
-                Destination_Path = ((ThreadData)p_ThreadObj).folderPath;
+                WebMail_FolderPath = ((ThreadData)p_ThreadObj).folderPath;
                 m_DestinationPath = ((ThreadData)p_ThreadObj).destinationPath;
                 m_downLoadParams= ((ThreadData)p_ThreadObj).downLoadParams;
 
@@ -336,7 +336,7 @@ namespace TORTEZA.WebMailReader
 
                                 }
                                 Mail m_objMail;
-                                m_objMail = ProcessMail(strunisoft_Read_FileName_for_processing, Destination_Path, objMailID, true, null, m_downLoadParams.DownloadOnlyHeaders, m_objMailManipulator, out bIsMailProper);
+                                m_objMail = ProcessMail(strunisoft_Read_FileName_for_processing, WebMail_FolderPath, objMailID, true, null, m_downLoadParams.DownloadOnlyHeaders, m_objMailManipulator, out bIsMailProper);
                                 //check condition to only proper mails retain
                                 //If everything is fine then only increase the count
                                 if (mailFoundHandler != null && bIsMailProper == true && m_objMail != null && objResponseParam.isMailProper == true && objResponseParam.result == true)
