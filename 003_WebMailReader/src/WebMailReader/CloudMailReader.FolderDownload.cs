@@ -172,7 +172,7 @@ namespace TORTEZA.WebMailReader
                             try
                             {
                                 string mailID = null;
-                                string MailUId = null;
+                                string mailFolderID = null;
                                 string UID = null;
                                 bool readMail = false;
                                 bool bIsMailProper = false;
@@ -213,14 +213,14 @@ namespace TORTEZA.WebMailReader
                                 }
                                 objMailID = new MailID(m_objMailbox.m_objMailboxID.m_strReaderID, m_objMailbox.m_objMailboxID.m_strMailboxID, objFolderID.m_strFolderID, UID);
                                 mailID = (objMailID).GetUniqueID();
-                                MailUId = objMailID.m_objFolderID.m_strFolderID;
+                                mailFolderID = objMailID.m_objFolderID.m_strFolderID;
                                 //Checking for email already exist
-                                if (m_folderList != null && m_folderList.ContainsKey(MailUId))
+                                if (m_folderList != null && m_folderList.ContainsKey(mailFolderID))
                                 {
                                     //MailList vaiable of class FolderContainEntry --->  Dictionary<string, MailEntry> 
                                     //Dictionary<MailIDMailUID, MailEntry>
-                                    if (m_folderList[MailUId].MailList != null)
-                                        if (m_folderList[MailUId].MailList.ContainsKey(mailID))
+                                    if (m_folderList[mailFolderID].MailList != null)
+                                        if (m_folderList[mailFolderID].MailList.ContainsKey(mailID))
                                             continue;
                                 }
                                 //Downloading email
