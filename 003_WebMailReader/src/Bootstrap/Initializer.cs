@@ -1,5 +1,4 @@
 using Logger;
-using MailExaminerCommon.Cloud;
 
 namespace Bootstrap
 {
@@ -7,7 +6,6 @@ namespace Bootstrap
     {
         private static bool initialized;
 
-        // Methods
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void EnsureInitialized()
         {

@@ -34,7 +34,7 @@ namespace TORTEZA.WebMailReader
 
             ReceiveResponseParams objResponseParam = null;
             string strunisoft_Read_FileName_for_processing = null;
-            string Destination_Path = null;
+            string WebMail_FolderPath = null;
             MailManipulator m_objMailManipulator = null;
             MailID objMailID = null;
 
@@ -45,7 +45,7 @@ namespace TORTEZA.WebMailReader
             {
                 objFolderID = ((ThreadData)p_ThreadObj).folderId;
                 WebMail_FolderName = ((ThreadData)p_ThreadObj).folderName;
-                Destination_Path = ((ThreadData)p_ThreadObj).folderPath;
+                WebMail_FolderPath = ((ThreadData)p_ThreadObj).folderPath;
                 m_DestinationPath = ((ThreadData)p_ThreadObj).destinationPath;
                 m_downLoadParams= ((ThreadData)p_ThreadObj).downLoadParams;
 
@@ -172,7 +172,7 @@ namespace TORTEZA.WebMailReader
                             try
                             {
                                 string mailID = null;
-                                string MailUId = null;
+                                string mailFolderID = null;
                                 string UID = null;
                                 bool readMail = false;
                                 bool bIsMailProper = false;
@@ -213,14 +213,14 @@ namespace TORTEZA.WebMailReader
                                 }
                                 objMailID = new MailID(m_objMailbox.m_objMailboxID.m_strReaderID, m_objMailbox.m_objMailboxID.m_strMailboxID, objFolderID.m_strFolderID, UID);
                                 mailID = (objMailID).GetUniqueID();
-                                MailUId = objMailID.m_objFolderID.m_strFolderID;
+                                mailFolderID = objMailID.m_objFolderID.m_strFolderID;
                                 //Checking for email already exist
-                                if (m_folderList != null && m_folderList.ContainsKey(MailUId))
+                                if (m_folderList != null && m_folderList.ContainsKey(mailFolderID))
                                 {
                                     //MailList vaiable of class FolderContainEntry --->  Dictionary<string, MailEntry> 
                                     //Dictionary<MailIDMailUID, MailEntry>
-                                    if (m_folderList[MailUId].MailList != null)
-                                        if (m_folderList[MailUId].MailList.ContainsKey(mailID))
+                                    if (m_folderList[mailFolderID].MailList != null)
+                                        if (m_folderList[mailFolderID].MailList.ContainsKey(mailID))
                                             continue;
                                 }
                                 //Downloading email
@@ -336,7 +336,7 @@ namespace TORTEZA.WebMailReader
 
                                 }
                                 Mail m_objMail;
-                                m_objMail = ProcessMail(strunisoft_Read_FileName_for_processing, Destination_Path, objMailID, true, null, m_downLoadParams.DownloadOnlyHeaders, m_objMailManipulator, out bIsMailProper);
+                                m_objMail = ProcessMail(strunisoft_Read_FileName_for_processing, WebMail_FolderPath, objMailID, true, null, m_downLoadParams.DownloadOnlyHeaders, m_objMailManipulator, out bIsMailProper);
                                 //check condition to only proper mails retain
                                 //If everything is fine then only increase the count
                                 if (mailFoundHandler != null && bIsMailProper == true && m_objMail != null && objResponseParam.isMailProper == true && objResponseParam.result == true)
