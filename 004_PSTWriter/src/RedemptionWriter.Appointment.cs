@@ -2,10 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Runtime.CompilerServices;
-//Logging
-using TORTEZA.Logger;
 using Redemption;
-using TORTEZA.CyriFen;
 using System.Windows.Forms;
 using TORTEZA.DalvoNix;
 
