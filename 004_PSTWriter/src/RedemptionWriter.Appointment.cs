@@ -42,7 +42,7 @@ namespace PSTWriter
 
                     try
                     {
-                        rdoAppointmentItem.Categories = (appointmentItem.Categories);
+                        rdoAppointmentItem.Categories = appointmentItem.Categories;
                     }
                     catch (Exception exc)
                     {
@@ -162,7 +162,7 @@ namespace PSTWriter
                         {
                             TORTEZA.DalvoNix.Attachment objAttach;
 
-                            objAttach = (TORTEZA.DalvoNix.Attachment)appointmentItem.Attachments[i];
+                            objAttach = appointmentItem.Attachments[i];
 
                             if (null != objAttach)
                             {
@@ -678,7 +678,7 @@ namespace PSTWriter
                                                 break;
                                         }
 
-                                        rdoRecurrencePattern.Instance = Convert.ToInt32(iWeek);
+                                        rdoRecurrencePattern.Instance = iWeek;
 
                                         switch ((WeekDays)recurrencePattern.YearlyRecurrence.WeekDaysEnum)
                                         {
