@@ -195,8 +195,7 @@ namespace PSTWriter
                                     else if (false == string.IsNullOrEmpty(objAttach.DisplayName)) strNewFile += Path.DirectorySeparatorChar + strFileName;
                                     else strNewFile += Path.DirectorySeparatorChar + strFileName;
                                     
-                                    byte[] acTemp = objAttach.AsArray;
-                                File.WriteAllBytes(strNewFile, acTemp);
+                                File.WriteAllBytes(strNewFile, objAttach.AsArray);
 
                                 rdoAttachments = rdoAppointmentItem.Attachments;
                                 
@@ -404,7 +403,6 @@ namespace PSTWriter
                                         if (false == string.IsNullOrEmpty(recurrencePattern.WeeklyRecurrence.WeekDays))
                                         {
                                             string[] strTempweekday = recurrencePattern.WeeklyRecurrence.WeekDays.Split(';');
-                                            string strReturn = string.Empty;
 
                                             foreach (string s in strTempweekday)
                                             {
@@ -555,7 +553,6 @@ namespace PSTWriter
                                                 if (false == string.IsNullOrEmpty(recurrencePattern.MonthlyRecurrence.Week_Day))
                                                 {
                                                     string[] arrNewWeekDays = recurrencePattern.MonthlyRecurrence.Week_Day.Split(';');
-                                                    string strReturnNewWeek = string.Empty;
                                                     rdoRecurrencePattern.DayOfWeekMask = 0;
                                                     foreach (string s in arrNewWeekDays)
                                                     {
