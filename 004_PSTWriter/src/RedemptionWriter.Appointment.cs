@@ -339,7 +339,7 @@ namespace PSTWriter
                                             rdoRecurrencePattern.PatternEndKind = rdoRecurrenceEndKind.olPatternEndAfter;
                                         if (recurrencePattern.DailyRecurrence.EveryWeekDay)
                                         {
-                                            rdoRecurrencePattern.DayOfWeekMask = 0x00000002 | 0x00000004 | 0x00000008 | 0x00000010 | 0x00000020;
+                                            rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olMonday | (int)rdoDayOfWeek.olTuesday | (int)rdoDayOfWeek.olWednesday | (int)rdoDayOfWeek.olThursday | (int)rdoDayOfWeek.olFriday;
                                         }
                                     }
                                 }
