@@ -2,10 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Runtime.CompilerServices;
-//Logging
-using TORTEZA.Logger;
 using Redemption;
-using TORTEZA.CyriFen;
 using System.Windows.Forms;
 using TORTEZA.DalvoNix;
 
@@ -45,7 +42,7 @@ namespace PSTWriter
 
                     try
                     {
-                        rdoAppointmentItem.Categories = (appointmentItem.Categories);
+                        rdoAppointmentItem.Categories = appointmentItem.Categories;
                     }
                     catch (Exception exc)
                     {
@@ -165,7 +162,7 @@ namespace PSTWriter
                         {
                             TORTEZA.DalvoNix.Attachment objAttach;
 
-                            objAttach = (TORTEZA.DalvoNix.Attachment)appointmentItem.Attachments[i];
+                            objAttach = appointmentItem.Attachments[i];
 
                             if (null != objAttach)
                             {
@@ -198,8 +195,7 @@ namespace PSTWriter
                                     else if (false == string.IsNullOrEmpty(objAttach.DisplayName)) strNewFile += Path.DirectorySeparatorChar + strFileName;
                                     else strNewFile += Path.DirectorySeparatorChar + strFileName;
                                     
-                                    byte[] acTemp = objAttach.AsArray;
-                                File.WriteAllBytes(strNewFile, acTemp);
+                                File.WriteAllBytes(strNewFile, objAttach.AsArray);
 
                                 rdoAttachments = rdoAppointmentItem.Attachments;
                                 
@@ -343,7 +339,7 @@ namespace PSTWriter
                                             rdoRecurrencePattern.PatternEndKind = rdoRecurrenceEndKind.olPatternEndAfter;
                                         if (recurrencePattern.DailyRecurrence.EveryWeekDay)
                                         {
-                                            rdoRecurrencePattern.DayOfWeekMask = 0x00000002 | 0x00000004 | 0x00000008 | 0x00000010 | 0x00000020;
+                                            rdoRecurrencePattern.DayOfWeekMask = (int)rdoDayOfWeek.olMonday | (int)rdoDayOfWeek.olTuesday | (int)rdoDayOfWeek.olWednesday | (int)rdoDayOfWeek.olThursday | (int)rdoDayOfWeek.olFriday;
                                         }
                                     }
                                 }
@@ -407,7 +403,6 @@ namespace PSTWriter
                                         if (false == string.IsNullOrEmpty(recurrencePattern.WeeklyRecurrence.WeekDays))
                                         {
                                             string[] strTempweekday = recurrencePattern.WeeklyRecurrence.WeekDays.Split(';');
-                                            string strReturn = string.Empty;
 
                                             foreach (string s in strTempweekday)
                                             {
@@ -558,7 +553,6 @@ namespace PSTWriter
                                                 if (false == string.IsNullOrEmpty(recurrencePattern.MonthlyRecurrence.Week_Day))
                                                 {
                                                     string[] arrNewWeekDays = recurrencePattern.MonthlyRecurrence.Week_Day.Split(';');
-                                                    string strReturnNewWeek = string.Empty;
                                                     rdoRecurrencePattern.DayOfWeekMask = 0;
                                                     foreach (string s in arrNewWeekDays)
                                                     {
@@ -681,7 +675,7 @@ namespace PSTWriter
                                                 break;
                                         }
 
-                                        rdoRecurrencePattern.Instance = Convert.ToInt32(iWeek);
+                                        rdoRecurrencePattern.Instance = iWeek;
 
                                         switch ((WeekDays)recurrencePattern.YearlyRecurrence.WeekDaysEnum)
                                         {
