@@ -170,7 +170,7 @@ namespace MailBackup.View
                 pnlCounts.Dock = DockStyle.Fill;
                 if (Common.Constants.ProductName.Equals(Common.Product.MailBackupX) || Common.Constants.ProductName == Common.Product.SingleUserGoogleApps)
                 {
-                    SysFrmCount1 objFrmCount = new SysFrmCount1(m_ViewDTO.m_HistoryDto[inRowIndex].EmailCount,
+                    SysFrmCount objFrmCount = new SysFrmCount(m_ViewDTO.m_HistoryDto[inRowIndex].EmailCount,
                         m_ViewDTO.m_HistoryDto[inRowIndex].CalendarCount, m_ViewDTO.m_HistoryDto[inRowIndex].ContactCount, m_ViewDTO.m_HistoryDto[inRowIndex].DocumentCount);
                     objFrmCount.Dock = DockStyle.Fill;
                     pnlCounts.Controls.Add(objFrmCount);
@@ -178,7 +178,7 @@ namespace MailBackup.View
                 else if ((Common.Constants.ProductName == Common.Product.YahooBackup) || Common.Constants.ProductName == Common.Product.HotMailBackup)
                 {
 
-                    SysFrmCount1 objFrmCount = new SysFrmCount1(m_ViewDTO.m_HistoryDto[inRowIndex].EmailCount, 0, 0, 0);
+                    SysFrmCount objFrmCount = new SysFrmCount(m_ViewDTO.m_HistoryDto[inRowIndex].EmailCount, 0, 0, 0);
                     objFrmCount.Dock = DockStyle.Fill;
                     pnlCounts.Controls.Add(objFrmCount);
                 }

@@ -7,10 +7,10 @@ namespace MailBackup.View
     /// <summary>
     /// Shows the item counts of mail, calendar, contact and document.
     /// </summary>
-    public partial class SysFrmCount1 : UserControl
+    public partial class SysFrmCount : UserControl
     {
         #region Constructor
-        public SysFrmCount1()
+        public SysFrmCount()
         {
             InitializeComponent();
         }
@@ -22,7 +22,7 @@ namespace MailBackup.View
         /// <param name="p_CalendarCount">Calendar count.</param>
         /// <param name="p_ContactCount">Contact count.</param>
         /// <param name="p_DocumentCount">Document count.</param>
-        public SysFrmCount1(int p_MailCount, int p_CalendarCount, int p_ContactCount, int p_DocumentCount)
+        public SysFrmCount(int p_MailCount, int p_CalendarCount, int p_ContactCount, int p_DocumentCount)
         {
             InitializeComponent();
             lblMailCount.Text = p_MailCount.ToString();
@@ -48,7 +48,7 @@ namespace MailBackup.View
             }
             catch (Exception ex)
             {
-                MessageConst.m_ExceptionLogger.LogError("SysFrmCount1", "ReadResources", ex);
+                MessageConst.m_ExceptionLogger.LogError("SysFrmCount", "ReadResources", ex);
             }
         }
         #endregion

@@ -9,7 +9,7 @@ using MailBackup.Common;
 
 namespace MailBackup.View
 {
-    public partial class SysFrmCount1
+    public partial class SysFrmCount
     {
         /// <summary> 
         /// Required designer variable.
@@ -162,7 +162,7 @@ namespace MailBackup.View
             this.lblDocument.Text = "Documnet";
             this.lblDocument.TextAlignment = System.Drawing.StringAlignment.Center;
             // 
-            // SysFrmCount1
+            // SysFrmCount
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -171,7 +171,7 @@ namespace MailBackup.View
             this.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(92)))), ((int)(((byte)(92)))), ((int)(((byte)(92)))));
             this.Margin = new System.Windows.Forms.Padding(0);
-            this.Name = "SysFrmCount1";
+            this.Name = "SysFrmCount";
             this.Size = new System.Drawing.Size(306, 92);
             this.tblmain.ResumeLayout(false);
             this.ResumeLayout(false);
