@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using TORTEZA.Writer;
-using TORTEZA.Writer.CyriFen;
 using MailBackup.Common;
 using TORTEZA.DalvoNix;
 using TORTEZA.MailExaminerCommon;

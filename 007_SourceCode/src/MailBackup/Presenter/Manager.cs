@@ -11,7 +11,6 @@ using System.Linq;
 using MailBackup.Model;
 using MailBackup.Common;
 
-using CrU = TORTEZA.Cryptography.Utility;
 using TORTEZA;
 using TORTEZA.DalvoNix;
 
