@@ -360,10 +360,10 @@ namespace MailBackup.Model
                 DateTime dtCurrentTime = DateTime.Now;
 
                 if (null != ConfigurationManager.AppSettings["TimeIntervel"])
-                    iTimeIntervel = Convert.ToInt32(ConfigurationManager.AppSettings["TimeIntervel"].ToString());
+                    iTimeIntervel = Convert.ToInt32(ConfigurationManager.AppSettings["TimeIntervel"]);
 
                 if (null != ConfigurationManager.AppSettings["TimeSpan"])
-                    iTimeSpan = Convert.ToInt32(ConfigurationManager.AppSettings["TimeSpan"].ToString());
+                    iTimeSpan = Convert.ToInt32(ConfigurationManager.AppSettings["TimeSpan"]);
 
                 int val = iRepetetionRequired * iTimeIntervel;
                 if (iTimeIntervel != 0)
@@ -941,7 +941,7 @@ namespace MailBackup.Model
                 {
                     OnStatus(Common.Common.DOWNLOAD_STARTED);
                 }
-                objCloudReader.GetFolderItems((GetParams)objGetParams, p_ObjCurrFolderID);
+                objCloudReader.GetFolderItems(objGetParams, p_ObjCurrFolderID);
                 m_iErrorCode = objCloudReader.GetLastErrorCode(out m_StrLastErrorMessage);
 
                 ProcessAccErrorCode(m_iErrorCode, p_strUserName, objGetParams, p_ObjCurrFolderID);
@@ -1176,7 +1176,7 @@ namespace MailBackup.Model
                 }
 
                 m_StrSerializePath = p_strDeserializePath;
-                objCloudReader = (TORTEZA.Reader.Reader2.ICloudReader.ICloudReader)CreateReaderObject(path, objReaderParms);
+                objCloudReader = CreateReaderObject(path, objReaderParms);
 
                 if (null != objCloudReader)
                 {
@@ -1317,7 +1317,7 @@ namespace MailBackup.Model
 
                     m_StrSerializePath = m_strExportTO_Path + "\\" + Guid.NewGuid().ToString() + ".dat";
                     
-                    objCloudReader = (TORTEZA.Reader.Reader2.ICloudReader.ICloudReader)CreateReaderObject(path, objReaderParms);
+                    objCloudReader = CreateReaderObject(path, objReaderParms);
                     RegisterReaderEvents(objCloudReader);
                     strGUID = objCloudReader.GetReaderGuid().ToString();
 
@@ -1360,7 +1360,7 @@ namespace MailBackup.Model
             {
                 objCloudReader = (ICloudReader)m_HTUserNameNReaderObj[p_strUserName];
                 if (null != OnStatus) OnStatus(Common.Common.DOWNLOAD_STARTED);
-                objCloudReader.Scan((ScanParams)m_ObjDownloadParam);
+                objCloudReader.Scan(m_ObjDownloadParam);
             }
             catch (Exception Ex)
             {
@@ -1452,10 +1452,10 @@ namespace MailBackup.Model
                 const int iRepetetionRequired = 30000;
 
                 if (null != ConfigurationManager.AppSettings["TimeIntervel"])
-                    iTimeIntervel = Convert.ToInt32(ConfigurationManager.AppSettings["TimeIntervel"].ToString());
+                    iTimeIntervel = Convert.ToInt32(ConfigurationManager.AppSettings["TimeIntervel"]);
 
                 if (null != ConfigurationManager.AppSettings["TimeSpan"])
-                    iTimeSpan = Convert.ToInt32(ConfigurationManager.AppSettings["TimeSpan"].ToString());
+                    iTimeSpan = Convert.ToInt32(ConfigurationManager.AppSettings["TimeSpan"]);
 
                 int val = iRepetetionRequired * iTimeIntervel;
                 if (iTimeIntervel != 0)
@@ -1516,10 +1516,10 @@ namespace MailBackup.Model
                 const int iRepetetionRequired = 30000;
 
                 if (null != ConfigurationManager.AppSettings["TimeIntervel"])
-                    iTimeIntervel = Convert.ToInt32(ConfigurationManager.AppSettings["TimeIntervel"].ToString());
+                    iTimeIntervel = Convert.ToInt32(ConfigurationManager.AppSettings["TimeIntervel"]);
 
                 if (null != ConfigurationManager.AppSettings["TimeSpan"])
-                    iTimeSpan = Convert.ToInt32(ConfigurationManager.AppSettings["TimeSpan"].ToString());
+                    iTimeSpan = Convert.ToInt32(ConfigurationManager.AppSettings["TimeSpan"]);
 
                 int val = iRepetetionRequired * iTimeIntervel;
                 if (iTimeIntervel != 0)
@@ -1551,7 +1551,7 @@ namespace MailBackup.Model
                         {
                             lock (objCloudReader)
                             {
-                                objCloudReader.GetFolderItems((GetParams)p_objCloudParam, p_objFolderID);
+                                objCloudReader.GetFolderItems(p_objCloudParam, p_objFolderID);
                             }
                         }
                         if((objCloudReader !=null)) m_iErrorCode = objCloudReader.GetLastErrorCode(out strException); else break;
@@ -2670,7 +2670,7 @@ namespace MailBackup.Model
                                 db.ExecuteQuery(sqlFolders, db.m_oSQLiteConnection);
                                 //paused in the folder: after the resume the folder is requested again
                                 do
-                                    objCloudReader.GetFolderItems((GetParams)m_ObjCloudGetParams, folder.m_objFolderID);
+                                    objCloudReader.GetFolderItems(m_ObjCloudGetParams, folder.m_objFolderID);
                                 while ((m_iErrorCode = objCloudReader.GetLastErrorCode(out m_StrLastErrorMessage)) == ERROR_CODE_USER_STOP_EXPLICITLY && WaitForResume());
                                 if (!MailBackup.Common.Constants.IsPause) ProcessAccErrorCode(m_iErrorCode, p_strUserName, m_ObjCloudGetParams, folder.m_objFolderID);
                                 if (null != OnAfterDownloadFolder && !MailBackup.Common.Constants.IsPause && !MailBackup.Common.Constants.IsLogOut && m_iErrorCode != ERROR_CODE_NETWORK_NOT_AVAILABLE && m_iErrorCode != ERROR_CODE_INVALID_USER_LOGIN) OnAfterDownloadFolder();

@@ -181,7 +181,7 @@ namespace MailBackup.Model
                 l_Command.CommandText = Query;
                 try
                 {
-                    var x = l_Command.ExecuteReader();
+                    l_Command.ExecuteReader();
                     l_bReturnVal = true;
                 }
                 catch(SQLiteException exp)

@@ -69,7 +69,7 @@ namespace MailBackup.Presenter
             try
             {
                 if (Common.Common.m_ResourcesManager == null)                
-                  Common.Common.m_ResourcesManager = new SYSLocalLibrary.ClassResourceManager(((object) m_objSysfrmMainView).GetType().Namespace + ".MailBackup", typeof(SysfrmMainView).Assembly);
+                  Common.Common.m_ResourcesManager = new SYSLocalLibrary.ClassResourceManager(m_objSysfrmMainView.GetType().Namespace + ".MailBackup", typeof(SysfrmMainView).Assembly);
             }
             catch (Exception ex)
             {

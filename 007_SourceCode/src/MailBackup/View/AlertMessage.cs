@@ -59,8 +59,7 @@ namespace MailBackup.View
         {
             try
             {
-                var text = p_objAlertParams.Message;
-                this.lblMessageText.Text = text;
+                this.lblMessageText.Text = p_objAlertParams.Message;
                 this.Text = p_objAlertParams.CompanyName + " " + p_objAlertParams.ProductName;
                 switch (p_objAlertParams.ChoiceButton)
                 {

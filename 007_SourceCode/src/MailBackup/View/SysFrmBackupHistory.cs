@@ -204,7 +204,7 @@ namespace MailBackup.View
                 Constants.IsExporting = true;
                 if (ctrlSelected is Label)
                 {
-                    bkpDateTime = Convert.ToDateTime(ctrlSelected.Text.ToString()).ToString("yyyy-MM-dd HH:mm:ss");
+                    bkpDateTime = Convert.ToDateTime(ctrlSelected.Text).ToString("yyyy-MM-dd HH:mm:ss");
                     m_SysFrmBackupHistoryPresenter.GetSerializePath(bkpDateTime);
                 }
             }

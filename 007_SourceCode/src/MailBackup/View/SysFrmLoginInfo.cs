@@ -174,8 +174,8 @@ namespace MailBackup.View
                 List<string> _credentialslist = m_ObjLoginInfoPresenter.GetUserNamePass(); 
                 if (_credentialslist != null && _credentialslist.Count >= 2)
                 {
-                    txtUserName.Text = StringCipher.Decrypt(_credentialslist[0].ToString(),"Password");
-                    txtPassword.Text = StringCipher.Decrypt(_credentialslist[1].ToString(),"Password");
+                    txtUserName.Text = StringCipher.Decrypt(_credentialslist[0],"Password");
+                    txtPassword.Text = StringCipher.Decrypt(_credentialslist[1],"Password");
                     ckbRememberCred.Checked = true;
                 }
                 AssignHandler(this);
@@ -209,7 +209,6 @@ namespace MailBackup.View
                 Constants.IsExporting = false;
                 Constants.IsComplete = false;
                 lblInvalidCredentials.Visible = false;
-                bool flag = false;
 
                 m_ObjViewDTO.m_ObjSysFrmLoginInfoDTO.m_strPassword = txtPassword.Text;                
                 if (m_BgWorker == null)
@@ -223,7 +222,7 @@ namespace MailBackup.View
                 m_BgWorker.DoWork += new DoWorkEventHandler(f_BgWorker_DoWork);
                 m_BgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(f_BgWorker_RunWorkerCompleted);
 
-                m_BgWorker.RunWorkerAsync(flag);
+                m_BgWorker.RunWorkerAsync(false);
                 
                 pcBoxLoginProgress.Visible = true;
             }
@@ -332,8 +331,6 @@ namespace MailBackup.View
         /// <param name="e">DoWork Event Arguments</param>
         private void f_BgWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-
-            bool flag = (bool) e.Argument;
             try
             {
                 ((BackgroundWorker)sender).ReportProgress(0);
