@@ -39,12 +39,12 @@ namespace MailBackup.Model
 
         private const string CLASS_NAME = "ReadingManager";
 
-        private const int ERROR_CODE_NONE = 0;
-        private const int ERROR_CODE_NETWORK_NOT_AVAILABLE = 1;
-        private const int ERROR_CODE_OK = 2;
-        private const int ERROR_CODE_STILL_CONNECTION_NOT_ESTABLISHED = 3;
-        private const int ERROR_CODE_INVALID_USER_LOGIN = 4;
-        private const int ERROR_CODE_USER_STOP_EXPLICITLY = 5;
+        internal const int ERROR_CODE_NONE = 0;
+        internal const int ERROR_CODE_NETWORK_NOT_AVAILABLE = 1;
+        internal const int ERROR_CODE_OK = 2;
+        internal const int ERROR_CODE_STILL_CONNECTION_NOT_ESTABLISHED = 3;
+        internal const int ERROR_CODE_INVALID_USER_LOGIN = 4;
+        internal const int ERROR_CODE_USER_STOP_EXPLICITLY = 5;
 
         private string m_StrSerializePath = string.Empty;
 
@@ -1661,7 +1661,7 @@ namespace MailBackup.Model
             {
                 if (null != OnStatus)
                 {                    
-                    if (p_ErrorCode == 1 || p_ErrorCode ==3) OnStatus(Common.Common.DOWNLOAD_DISCONNECT); else OnStatus(Common.Common.DOWNLOAD_STARTED);
+                    if (p_ErrorCode == ERROR_CODE_NETWORK_NOT_AVAILABLE || p_ErrorCode == ERROR_CODE_STILL_CONNECTION_NOT_ESTABLISHED) OnStatus(Common.Common.DOWNLOAD_DISCONNECT); else OnStatus(Common.Common.DOWNLOAD_STARTED);
                 }
             }
             catch (Exception p_Ex)
@@ -2628,7 +2628,7 @@ namespace MailBackup.Model
                 p_strPassword = m_ObjViewDTO.m_ObjSysFrmLoginInfoDTO.m_strPassword;
                 bool IsDeleteAfterDownload = false;
 
-                if (m_ObjViewDTO.m_ObjCurrentRecord.ExportType.Equals(2))
+                if (m_ObjViewDTO.m_ObjCurrentRecord.ExportType.Equals((int)ExportType.PST))
                     IsDeleteAfterDownload = true;
                 destPath = m_ObjViewDTO.m_ObjCurrentRecord.DestinationPath;
                 destPath = GetNewDestPath(destPath);
@@ -2689,7 +2689,7 @@ namespace MailBackup.Model
                     }
                 }
 
-                if (null != OnDownloadCompleted && !MailBackup.Common.Constants.IsPause && LastErrorCode != (ErrorCode_Messages)ERROR_CODE_USER_STOP_EXPLICITLY) OnDownloadCompleted();
+                if (null != OnDownloadCompleted && !MailBackup.Common.Constants.IsPause && LastErrorCode != ErrorCode_Messages.DownloadingStopExplicitly) OnDownloadCompleted();
             }
             catch (Exception e)
             {

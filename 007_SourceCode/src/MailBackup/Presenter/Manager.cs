@@ -667,12 +667,12 @@ namespace MailBackup.Presenter
                                 m_ObjReaderMang.GetFolderItems(f_strUserName, objFolder.m_objFolderID, f_ObjFilter);
                                 cde = m_ObjReaderMang.GetLastErrorCode();
                                 //paused in the folder: after the resume the folder is requested again (its downloaded mails are skipped)
-                                if (m_ObjReaderMang.WaitForResume() && cde == 5)
+                                if (m_ObjReaderMang.WaitForResume() && cde == ReadingManager.ERROR_CODE_USER_STOP_EXPLICITLY)
                                 {
                                     index--;
                                     continue;
                                 }
-                                if (this.OnDownloadFolder != null && !Constants.IsPause && !Constants.IsLogOut && cde != 1 && cde != 4)
+                                if (this.OnDownloadFolder != null && !Constants.IsPause && !Constants.IsLogOut && cde != ReadingManager.ERROR_CODE_NETWORK_NOT_AVAILABLE && cde != ReadingManager.ERROR_CODE_INVALID_USER_LOGIN)
                                     this.OnDownloadFolder();
                                 else
                                     MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "FolderwiseDownload::" + objFolder.m_strFolderName + ":: ErroCode :: ", cde.ToString());

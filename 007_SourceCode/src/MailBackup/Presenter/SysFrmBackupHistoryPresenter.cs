@@ -142,35 +142,35 @@ namespace MailBackup.Presenter
         {
             switch (p_ExportType)
             {
-                case 0:
+                case (int)ExportType.EML:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 1:
+                case (int)ExportType.MSG:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 2:
+                case (int)ExportType.PST:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 3:
+                case (int)ExportType.MBOX:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 4:
+                case (int)ExportType.PAW:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
