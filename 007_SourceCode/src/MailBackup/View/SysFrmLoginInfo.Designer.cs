@@ -277,7 +277,7 @@ namespace MailBackup.View
             this.lnkLbl_auth.TabStop = true;
             this.lnkLbl_auth.Text = "Click here";
             this.lnkLbl_auth.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lnkLbl_auth.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
+            this.lnkLbl_auth.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_auth_LinkClicked);
             // 
             // lnkLbl_Apps
             // 
@@ -289,7 +289,7 @@ namespace MailBackup.View
             this.lnkLbl_Apps.TabStop = true;
             this.lnkLbl_Apps.Text = "Click here";
             this.lnkLbl_Apps.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lnkLbl_Apps.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel3_LinkClicked);
+            this.lnkLbl_Apps.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_Apps_LinkClicked);
             // 
             // labelX_PT
             // 
@@ -569,7 +569,7 @@ namespace MailBackup.View
             this.comboBoxSelectLang.Size = new System.Drawing.Size(121, 27);
             this.comboBoxSelectLang.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.comboBoxSelectLang.TabIndex = 1;
-            this.comboBoxSelectLang.SelectedIndexChanged += new System.EventHandler(this.comboBoxEx1_SelectedIndexChanged);
+            this.comboBoxSelectLang.SelectedIndexChanged += new System.EventHandler(this.comboBoxSelectLang_SelectedIndexChanged);
             this.comboBoxSelectLang.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBoxSelectLang_KeyPress);
             this.comboBoxSelectLang.Validated += new System.EventHandler(this.comboBoxSelectLang_Validated);
             // 

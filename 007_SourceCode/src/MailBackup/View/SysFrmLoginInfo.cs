@@ -485,7 +485,7 @@ namespace MailBackup.View
         }
         #endregion
 
-        private void comboBoxEx1_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBoxSelectLang_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (comboBoxSelectLang.SelectedIndex == 0)
             {
@@ -647,7 +647,7 @@ namespace MailBackup.View
             
         }
 
-        private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkLbl_auth_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
@@ -662,7 +662,7 @@ namespace MailBackup.View
             }
             catch (Exception ex)
             {
-                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "linkLabel2_LinkClicked", ex);
+                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "lnkLbl_auth_LinkClicked", ex);
             }
             
         }
@@ -672,7 +672,7 @@ namespace MailBackup.View
 
         }
 
-        private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkLbl_Apps_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
@@ -687,7 +687,7 @@ namespace MailBackup.View
             }
             catch (Exception ex)
             {
-                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "linkLabel3_LinkClicked", ex);
+                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "lnkLbl_Apps_LinkClicked", ex);
             }
         }
 
