@@ -23,7 +23,7 @@ namespace MailBackup.Presenter
 
         #region Delegates
 
-        internal delegate void ChangedDestPath(string p_objDataTable);
+        internal delegate void ChangedDestPath(string p_strChangedDestPath);
         internal delegate void DownloadComplete(DataTable p_objDataTable);
         internal delegate void DownloadedFolder();
         internal delegate void DownloadingStatus(string p_status);

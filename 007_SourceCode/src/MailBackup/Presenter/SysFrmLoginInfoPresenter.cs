@@ -619,7 +619,7 @@ namespace MailBackup.Presenter
         /// <returns>True for Success</returns>
         public bool AutheticateSigleUserForBackUp(string Username, string Password)
         {
-            bool invalid = false;
+            bool l_bIsValidEmail = false;
             bool l_bSuccess = false;
             Chilkat.Imap ObjImap = null;
             try
@@ -637,9 +637,9 @@ namespace MailBackup.Presenter
                 {
                     if ((Username != null) && (Password != null))
                     {
-                        invalid = IsValidEmail(Username);
+                        l_bIsValidEmail = IsValidEmail(Username);
 
-                        if (invalid == true)
+                        if (l_bIsValidEmail == true)
                         {
                             l_bSuccess = false;
                             if (l_bSuccess = ObjImap.Login(Username, Password))

@@ -66,8 +66,8 @@ namespace MailBackup.Presenter
         private Boolean CheckSlotRange(DateTime p_startDate, DateTime p_EndDate, decimal p_ThrottlePerc)
         {
             Boolean exists = false;
-            DateTime fRCTime;
-            DateTime fRCDate;
+            DateTime slotFromTime;
+            DateTime slotToTime;
 
             try
             {
@@ -75,15 +75,15 @@ namespace MailBackup.Presenter
                 for (int i = 0; i < m_DTSummary.Rows.Count; i++)
                 {
                     DataRow dr = m_DTSummary.Rows[i];
-                    fRCTime = (DateTime)dr.ItemArray[0];
-                    fRCDate = (DateTime)dr.ItemArray[1];
+                    slotFromTime = (DateTime)dr.ItemArray[0];
+                    slotToTime = (DateTime)dr.ItemArray[1];
 
-                    if (p_startDate > fRCTime && p_startDate >= fRCDate)
+                    if (p_startDate > slotFromTime && p_startDate >= slotToTime)
                     {
 
                         exists = false;
                     }
-                    else if (p_startDate < fRCTime && p_EndDate <= fRCTime)
+                    else if (p_startDate < slotFromTime && p_EndDate <= slotFromTime)
                     {
                         exists = false;
                     }
