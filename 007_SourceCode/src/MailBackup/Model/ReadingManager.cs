@@ -2094,8 +2094,8 @@ namespace MailBackup.Model
                                 if (dr["RelationType"].ToString() != "")
                                 {
                                     strTempString = dr["RelationType"].ToString().TrimEnd('\0');
-                                    string strTempString1 = dr["RelationWith"].ToString().TrimEnd('\0');
-                                    p_strVCFString += Environment.NewLine + "X-MS-" + strTempString + ":" + strTempString1;
+                                    string strRelationWith = dr["RelationWith"].ToString().TrimEnd('\0');
+                                    p_strVCFString += Environment.NewLine + "X-MS-" + strTempString + ":" + strRelationWith;
 
                                 }
 

@@ -722,9 +722,9 @@ namespace MailBackup.Model
         private string getNewFileSequence(string f_strSrcFilepath)
         {
             int i = 1;
-            string tmppath1 = System.IO.Path.GetDirectoryName(f_strSrcFilepath);
+            string strDirPath = System.IO.Path.GetDirectoryName(f_strSrcFilepath);
             string renamepath = f_strSrcFilepath;
-            string tmppath2 = System.IO.Path.GetFileName(f_strSrcFilepath);
+            string strFileName = System.IO.Path.GetFileName(f_strSrcFilepath);
             string extn = System.IO.Path.GetExtension(f_strSrcFilepath);
             try
             {
@@ -733,7 +733,7 @@ namespace MailBackup.Model
                     renamepath = System.IO.Path.GetFileNameWithoutExtension(f_strSrcFilepath);
                     renamepath = renamepath + "(" + i + ")";
 
-                    renamepath = (tmppath1 + @"\" + renamepath + extn);
+                    renamepath = (strDirPath + @"\" + renamepath + extn);
                     i++;
                 }
             }
@@ -743,7 +743,7 @@ namespace MailBackup.Model
             }
             finally
             {
-                tmppath2 = null;
+                strFileName = null;
                 extn = null;
                 f_strSrcFilepath = null;
                 
@@ -874,7 +874,7 @@ namespace MailBackup.Model
         public static string RemoveInvalidChar(string strString)
         {
             string funcName = "RemoveInvalidChar";
-            string strParThru1 = "";
+            string strFolderPath = "";
             try
             {
                 string[] all_FolderNames;
@@ -888,7 +888,7 @@ namespace MailBackup.Model
                         {
                             all_FolderNames[itr] = all_FolderNames[itr].Replace(invalid_char, '_');
                         }
-                        strParThru1 = strParThru1 + "\\" + all_FolderNames[itr];
+                        strFolderPath = strFolderPath + "\\" + all_FolderNames[itr];
                     }
                 }
 
@@ -897,7 +897,7 @@ namespace MailBackup.Model
             {
                 MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, funcName, ex);
             }
-            return strParThru1.TrimStart('\\');
+            return strFolderPath.TrimStart('\\');
         }
 
         internal void ReleaseWriter()

@@ -79,8 +79,8 @@ namespace MailBackup.Presenter
                 string l_strQuery = "select * from History WHERE DateTime='" + l_strDateTime + "'";
                 l_objSqlLite = SqlLiteDataBase.GetInstance();
                 l_objHistoryDet = (HistoryDetails)l_objSqlLite.GetSerialisePath(l_strQuery);
-                string l_strQuery1 = "delete  from History where DateTime='" + l_strDateTime + "'";
-                l_objSqlLite.ExecuteQuery(l_strQuery1, l_objSqlLite.m_oSQLiteConnection);
+                string l_strDeleteQuery = "delete  from History where DateTime='" + l_strDateTime + "'";
+                l_objSqlLite.ExecuteQuery(l_strDeleteQuery, l_objSqlLite.m_oSQLiteConnection);
           
                 
                 setViewDTObj(l_objHistoryDet);
