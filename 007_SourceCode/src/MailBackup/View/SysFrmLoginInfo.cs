@@ -174,8 +174,8 @@ namespace MailBackup.View
                 List<string> _credentialslist = m_ObjLoginInfoPresenter.GetUserNamePass(); 
                 if (_credentialslist != null && _credentialslist.Count >= 2)
                 {
-                    txtUserName.Text = StringCipher.Decrypt(_credentialslist[0].ToString(),"Password");
-                    txtPassword.Text = StringCipher.Decrypt(_credentialslist[1].ToString(),"Password");
+                    txtUserName.Text = StringCipher.Decrypt(_credentialslist[0],"Password");
+                    txtPassword.Text = StringCipher.Decrypt(_credentialslist[1],"Password");
                     ckbRememberCred.Checked = true;
                 }
                 AssignHandler(this);
@@ -209,7 +209,6 @@ namespace MailBackup.View
                 Constants.IsExporting = false;
                 Constants.IsComplete = false;
                 lblInvalidCredentials.Visible = false;
-                bool flag = false;
 
                 m_ObjViewDTO.m_ObjSysFrmLoginInfoDTO.m_strPassword = txtPassword.Text;                
                 if (m_BgWorker == null)
@@ -223,7 +222,7 @@ namespace MailBackup.View
                 m_BgWorker.DoWork += new DoWorkEventHandler(f_BgWorker_DoWork);
                 m_BgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(f_BgWorker_RunWorkerCompleted);
 
-                m_BgWorker.RunWorkerAsync(flag);
+                m_BgWorker.RunWorkerAsync(false);
                 
                 pcBoxLoginProgress.Visible = true;
             }
@@ -332,8 +331,6 @@ namespace MailBackup.View
         /// <param name="e">DoWork Event Arguments</param>
         private void f_BgWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-
-            bool flag = (bool) e.Argument;
             try
             {
                 ((BackgroundWorker)sender).ReportProgress(0);
@@ -488,7 +485,7 @@ namespace MailBackup.View
         }
         #endregion
 
-        private void comboBoxEx1_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBoxSelectLang_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (comboBoxSelectLang.SelectedIndex == 0)
             {
@@ -650,7 +647,7 @@ namespace MailBackup.View
             
         }
 
-        private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkLbl_auth_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
@@ -665,7 +662,7 @@ namespace MailBackup.View
             }
             catch (Exception ex)
             {
-                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "linkLabel2_LinkClicked", ex);
+                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "lnkLbl_auth_LinkClicked", ex);
             }
             
         }
@@ -675,7 +672,7 @@ namespace MailBackup.View
 
         }
 
-        private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkLbl_Apps_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
@@ -690,7 +687,7 @@ namespace MailBackup.View
             }
             catch (Exception ex)
             {
-                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "linkLabel3_LinkClicked", ex);
+                MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "lnkLbl_Apps_LinkClicked", ex);
             }
         }
 

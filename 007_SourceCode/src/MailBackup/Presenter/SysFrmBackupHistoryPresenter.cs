@@ -79,8 +79,8 @@ namespace MailBackup.Presenter
                 string l_strQuery = "select * from History WHERE DateTime='" + l_strDateTime + "'";
                 l_objSqlLite = SqlLiteDataBase.GetInstance();
                 l_objHistoryDet = (HistoryDetails)l_objSqlLite.GetSerialisePath(l_strQuery);
-                string l_strQuery1 = "delete  from History where DateTime='" + l_strDateTime + "'";
-                l_objSqlLite.ExecuteQuery(l_strQuery1, l_objSqlLite.m_oSQLiteConnection);
+                string l_strDeleteQuery = "delete  from History where DateTime='" + l_strDateTime + "'";
+                l_objSqlLite.ExecuteQuery(l_strDeleteQuery, l_objSqlLite.m_oSQLiteConnection);
           
                 
                 setViewDTObj(l_objHistoryDet);
@@ -142,35 +142,35 @@ namespace MailBackup.Presenter
         {
             switch (p_ExportType)
             {
-                case 0:
+                case (int)ExportType.EML:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 1:
+                case (int)ExportType.MSG:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 2:
+                case (int)ExportType.PST:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 3:
+                case (int)ExportType.MBOX:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMBOX = true;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBASPOSE = false;
                     break;
-                case 4:
+                case (int)ExportType.PAW:
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBEML = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBMSG = false;
                     m_objViewDTO.m_ObjSysFrmBackupOptionDTO.m_bisRBPST = false;
