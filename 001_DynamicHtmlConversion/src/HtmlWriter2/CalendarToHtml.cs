@@ -146,12 +146,12 @@ namespace HtmlWriter2
                     if (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) < 15)
                     {
                         int next = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        fontsizeC = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(12 + next);
+                        fontsizeC = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (12 + next);
                     }
                     else
                     {
                         int next = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        fontsizeC = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(14 + next);
+                        fontsizeC = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (14 + next);
                     }
                     p_Params.pdfPageDetails.Font_Size = fontsizeC.ToString();
                 }

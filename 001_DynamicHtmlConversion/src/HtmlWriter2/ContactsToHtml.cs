@@ -237,12 +237,12 @@ namespace HtmlWriter2
                         if (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) < 15)
                         {
                             int fontsize = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                            newFontSize = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(10 + fontsize);
+                            newFontSize = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (10 + fontsize);
                         }
                         else
                         {
                             int fontsize = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                            newFontSize = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(11 + fontsize);
+                            newFontSize = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (11 + fontsize);
                         }
                         p_Params.pdfPageDetails.Font_Size = newFontSize.ToString();
                     }

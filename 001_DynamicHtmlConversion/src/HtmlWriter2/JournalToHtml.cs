@@ -149,12 +149,12 @@ namespace HtmlWriter2
                     if (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) < 15)
                     {
                         int minus = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        valueToUpdate = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(10 + minus);
+                        valueToUpdate = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (10 + minus);
                     }
                     else
                     {
                         int minus = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        valueToUpdate = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(12 + minus);
+                        valueToUpdate = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (12 + minus);
                     }
                     p_Params.pdfPageDetails.Font_Size = valueToUpdate.ToString();
                 }

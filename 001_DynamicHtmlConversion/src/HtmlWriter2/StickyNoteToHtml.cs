@@ -233,12 +233,12 @@ namespace HtmlWriter2
                     if (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) < 15)
                     {
                         int Addition = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        FontSizeToAdd = (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(10 + Addition));
+                        FontSizeToAdd = (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (10 + Addition));
                     }
                     else
                     {
                         int Addition = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        FontSizeToAdd = (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(12 + Addition));
+                        FontSizeToAdd = (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (12 + Addition));
                     }
                     p_Params.pdfPageDetails.Font_Size = (FontSizeToAdd).ToString();
 

@@ -142,12 +142,12 @@ namespace HtmlWriter2
                     if (Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) < 15)
                     {
                         int LowfontSizeDif = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        addFontSizeTo = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(10 + LowfontSizeDif);
+                        addFontSizeTo = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (10 + LowfontSizeDif);
                     }
                     else
                     {
                         int fontSizeDif = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) - 8;
-                        addFontSizeTo = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + Convert.ToInt32(11 + fontSizeDif);
+                        addFontSizeTo = Convert.ToInt32(p_Params.pdfPageDetails.Font_Size) + (11 + fontSizeDif);
                     }
                     p_Params.pdfPageDetails.Font_Size = addFontSizeTo.ToString();
                 }
