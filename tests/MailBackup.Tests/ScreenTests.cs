@@ -146,7 +146,7 @@ namespace MailBackup.Tests
                 {
                     Field<DateTimePicker>(l_ObjView, "dtpFrom").Value = DateTime.Today.AddHours(l_Slot[0]);
                     Field<DateTimePicker>(l_ObjView, "dtpTo").Value = DateTime.Today.AddHours(l_Slot[1]);
-                    Field<NumericUpDown>(l_ObjView, "nudThrottleVal").Value = l_Slot[2];
+                    Field<NumericUpDown>(l_ObjView, "nudThrottleVal").Text = l_Slot[2].ToString();   // as typing leaves it
                     Field<Button>(l_ObjView, "btnAdd").PerformClick();
                 }
                 DataTable l_DTSlots = Dto(l_ObjMain).m_ObjSysFrmThrottlingDTO.m_DTObjTimeSlot;
@@ -159,7 +159,7 @@ namespace MailBackup.Tests
                 Assert.Equal("12:00:00", l_ObjView.dgvSummary.Rows.Cast<DataGridViewRow>().Single().Cells[0].Value);
                 Assert.Equal(DateTime.Today.AddHours(12), (DateTime)l_DTSlots.Rows.Cast<DataRow>().Single()["FromTime"]);
 
-                Field<NumericUpDown>(l_ObjView, "nudInternalBW").Value = 500;
+                Field<NumericUpDown>(l_ObjView, "nudInternalBW").Text = "500";
                 Field<Button>(l_ObjView, "btnOk").PerformClick();
                 Assert.IsType<SysFrmBackupOption>(Body(l_ObjMain));
                 Assert.Equal(500m, Dto(l_ObjMain).m_ObjSysFrmThrottlingDTO.m_decInternalBW);

@@ -55,6 +55,19 @@ namespace MailBackup.View
         }
         #endregion
 
+        #region Private Methods
+        /// <summary>
+        /// The number the box shows: Mono leaves a single edit after the value was last set out of Value.
+        /// </summary>
+        private static decimal ShownValue(NumericUpDown p_nud)
+        {
+            decimal l_decValue;
+            if (decimal.TryParse(p_nud.Text, out l_decValue))
+                p_nud.Value = Math.Min(Math.Max(l_decValue, p_nud.Minimum), p_nud.Maximum);
+            return p_nud.Value;
+        }
+        #endregion
+
         #region Event Handlers
         private void SysFrmThrottlingOption_Load(object sender, EventArgs e)
         {
@@ -73,7 +86,7 @@ namespace MailBackup.View
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            m_ObjThrottlePresenter.AddTimeSlot(dtpFrom.Value, dtpTo.Value, nudThrottleVal.Value);
+            m_ObjThrottlePresenter.AddTimeSlot(dtpFrom.Value, dtpTo.Value, ShownValue(nudThrottleVal));
         }
 
         private void btnDelete_Click(object sender, EventArgs e)
@@ -98,7 +111,7 @@ namespace MailBackup.View
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
-            m_ObjViewDTO.m_ObjSysFrmThrottlingDTO.m_decInternalBW = nudInternalBW.Value;
+            m_ObjViewDTO.m_ObjSysFrmThrottlingDTO.m_decInternalBW = ShownValue(nudInternalBW);
             m_ObjNavigator.NavigateToView(ViewNames.SysFrmBackupOption, m_ObjManager);
         }
         #endregion
