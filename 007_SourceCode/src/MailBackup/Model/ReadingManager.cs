@@ -529,7 +529,7 @@ namespace MailBackup.Model
                     if (!File.Exists(m_StrSerializePath))
                         objFileStream = File.Open(m_StrSerializePath, FileMode.Create);
                     else
-                        objFileStream = File.Open(m_StrSerializePath, FileMode.Open);
+                        objFileStream = File.Open(m_StrSerializePath, FileMode.Truncate);
 
                     if (null != m_DocumentIDList)
                     {
@@ -623,7 +623,7 @@ namespace MailBackup.Model
 
                         while (File.Exists(strFilename))
                         {
-                            strFilename = Path.GetFileNameWithoutExtension(strFilename);
+                            strFilename = destPath.TrimEnd('\\') + @"\" + Path.GetFileNameWithoutExtension(strFilename);
                             strFilename = strFilename + seqsuffix++ + ".csv";
                         }
                         m_Wrt = new StreamWriter(strFilename, false, System.Text.Encoding.UTF8);
@@ -706,7 +706,7 @@ namespace MailBackup.Model
 
                         while (File.Exists(strFilename))
                         {
-                            strFilename = Path.GetFileNameWithoutExtension(strFilename);
+                            strFilename = destPath.TrimEnd('\\') + @"\" + Path.GetFileNameWithoutExtension(strFilename);
                             strFilename = strFilename + seqsuffix++ + ".csv";
                         }
                         m_Wrt = new StreamWriter(strFilename, false, System.Text.Encoding.UTF8);

@@ -181,7 +181,7 @@ namespace MailBackup.Model
                 l_Command.CommandText = Query;
                 try
                 {
-                    l_Command.ExecuteReader();
+                    l_Command.ExecuteReader().Close();
                     l_bReturnVal = true;
                 }
                 catch(SQLiteException exp)
@@ -195,6 +195,8 @@ namespace MailBackup.Model
             }
 
             
+            if (null != l_Command)
+                l_Command.Dispose();
 
             return l_bReturnVal;
         }
@@ -219,6 +221,10 @@ namespace MailBackup.Model
             catch (Exception)
             { 
             }
+            if (null != l_Reader)
+                l_Reader.Close();
+            if (null != l_Command)
+                l_Command.Dispose();
             return l_lstUserNames;
         }
 
@@ -392,6 +398,7 @@ namespace MailBackup.Model
                 l_Command = m_oSQLiteConnection.CreateCommand();
                 l_Command.CommandText = p_UpdateQuery;
                 l_Reader = l_Command.ExecuteReader();
+                l_Reader.Close();
             }
             catch (Exception exp)
             {

@@ -109,6 +109,7 @@ namespace MailBackup.Model
                         }
                         break;
                 }
+                retVal = null != objWriter;
             }
             catch (Exception exp)
             {
@@ -323,7 +324,7 @@ namespace MailBackup.Model
             {
                 if (!System.IO.File.Exists(p_strDLLFullPathToLoad))
                 {
-                    return false;
+                    return null;
                 }
                 objAssembly = Assembly.LoadFrom(p_strDLLFullPathToLoad);
                 Type[] AssemblyTypes = objAssembly.GetTypes();
