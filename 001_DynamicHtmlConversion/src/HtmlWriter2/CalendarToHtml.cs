@@ -261,6 +261,7 @@ namespace HtmlWriter2
             }
             finally
             {
+                if (fStream != null) fStream.Dispose();
                 if (File.Exists(HtmlCreated)) File.Delete(HtmlCreated);
                 objSb = null;
                 rand = null;

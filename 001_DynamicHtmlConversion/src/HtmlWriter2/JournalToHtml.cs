@@ -293,6 +293,7 @@ namespace HtmlWriter2
             }
             finally
             {
+                if (objFileStream != null) objFileStream.Dispose();
                 if (File.Exists(HtmlCreated))
                     File.Delete(HtmlCreated);
                 htmlDoc = null;

@@ -361,6 +361,7 @@ namespace HtmlWriter2
             }
             finally
             {
+                if (fsstrem != null) fsstrem.Dispose();
                 if (File.Exists(HtmlCreated)) File.Delete(HtmlCreated);
                 objStickyItem = null;
                 objbuild = null;

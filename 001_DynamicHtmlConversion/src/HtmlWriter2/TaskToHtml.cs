@@ -254,6 +254,7 @@ namespace HtmlWriter2
             }
             finally
             {
+                if (fs != null) fs.Dispose();
                 if (File.Exists(HtmlCreated)) File.Delete(HtmlCreated);
                 sb = null;
                 rand = null;
