@@ -87,10 +87,9 @@ namespace LicenseModule.View
         {
             try
             {
-                if (txtQuota.Text != null && txtQuota.Text != "")
+                int newq;
+                if (txtQuota.Text != null && txtQuota.Text != "" && Int32.TryParse(txtQuota.Text, out newq))
                 {
-                    string q = txtQuota.Text;
-                    int newq = Int32.Parse(q);
                     Process.Start(Common.UpgradeLink + newq.ToString() + "&REF=" + Common.OrderDetailId);
                     Close();
                 }
@@ -202,9 +201,9 @@ namespace LicenseModule.View
                 {
                     if (ActivationcoderichTextBox.SelectionLength > 0)
                     {
-                        ActivationcoderichTextBox.Text = null;
+                        ActivationcoderichTextBox.SelectedText = "";
                     }
-                    ActivationcoderichTextBox.Text = ActivationcoderichTextBox.Text + Clipboard.GetText(TextDataFormat.Text).ToString();
+                    ActivationcoderichTextBox.SelectedText = Clipboard.GetText(TextDataFormat.Text).ToString();
                 }
             }
             catch (Exception)
