@@ -147,6 +147,7 @@ namespace TORTEZA.WebMailReader
             catch (Exception ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, "CloudMailReader()", ex);
+                throw;
             }
         }
         #endregion

@@ -61,7 +61,7 @@ namespace TORTEZA.WebMailReader
                 }
 
                 CreateTCPForEmails(ref tcpClientToRetrieveMailIDs);
-                if (tcpClientToRetrieveMailIDs.Connected == false)
+                if (null == tcpClientToRetrieveMailIDs || tcpClientToRetrieveMailIDs.Connected == false)
                 {
                     retryTCPConnectionEmail(ref tcpClientToRetrieveMailIDs, ref sslstr);
                 }
@@ -70,7 +70,8 @@ namespace TORTEZA.WebMailReader
                     sslstr = new SslStream(tcpClientToRetrieveMailIDs.GetStream());
                     sslstr.ReadTimeout = 120000;
                     //Authenticating server
-                    AuthenticateAndLoginforEmail(ref tcpClientToRetrieveMailIDs, ref sslstr);
+                    if (AuthenticateAndLoginforEmail(ref tcpClientToRetrieveMailIDs, ref sslstr) == false)
+                        return;
                 } 
                 
                 if (m_bStopProcess == true)
@@ -86,7 +87,7 @@ namespace TORTEZA.WebMailReader
                     return;
                 }  
 
-                if (tcpClientToRetrieveMailIDs.Connected == false)
+                if (null == tcpClientToRetrieveMailIDs || tcpClientToRetrieveMailIDs.Connected == false)
                 {
                     if (retryTCPConnectionEmail(ref tcpClientToRetrieveMailIDs, ref sslstr) == false || sslstr.CanRead==false || tcpClientToRetrieveMailIDs.Connected==false)
                         return;

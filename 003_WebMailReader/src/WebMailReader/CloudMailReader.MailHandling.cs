@@ -463,10 +463,13 @@ namespace TORTEZA.WebMailReader
                         m_objLogFile.LogInformation(this.CLASS_NAME + " ProcessMail Out of mail event.");
                         //It If " object is found ,then Remove 'Mail Key' From 'Mail List'
                         string Key = l_objMailID.GetUniqueID();
-                        if (m_InvalidMailList != null && m_InvalidMailList.ContainsKey(Key))
+                        lock (m_InvalidMailList)
                         {
-                            m_InvalidMailList.Remove(Key);
-                            Key = null;
+                            if (m_InvalidMailList != null && m_InvalidMailList.ContainsKey(Key))
+                            {
+                                m_InvalidMailList.Remove(Key);
+                                Key = null;
+                            }
                         }
                     }
                     else
@@ -485,11 +488,14 @@ namespace TORTEZA.WebMailReader
                             i_info.FolderId = l_objFolderId;
                             i_info.FolderPath = l_objMail.m_strFolderPath;
                             l_sMailID = l_objMailID.GetUniqueID();
-                            if (!m_InvalidMailList.ContainsKey(l_sMailID))
+                            lock (m_InvalidMailList)
                             {
-                                m_objLogFile.LogError("Add mail to error list :: " + l_sMailID, "", "From folder :: " + l_sFolderName);
-                                m_InvalidMailList.Add(l_sMailID, i_info);
-                                l_sMailID = null;
+                                if (!m_InvalidMailList.ContainsKey(l_sMailID))
+                                {
+                                    m_objLogFile.LogError("Add mail to error list :: " + l_sMailID, "", "From folder :: " + l_sFolderName);
+                                    m_InvalidMailList.Add(l_sMailID, i_info);
+                                    l_sMailID = null;
+                                }
                             }
                         }
                         catch (Exception ex)
