@@ -68,7 +68,7 @@ namespace PSTWriter
                     if (DateTime.MinValue != appointmentItem.FlagDueBy && DateTime.MaxValue != appointmentItem.FlagDueBy)
                         rdoAppointmentItem.FlagDueBy = appointmentItem.FlagDueBy;
                     rdoAppointmentItem.FlagIcon = appointmentItem.FlagIcon;
-                    appointmentItem.FlagRequest = appointmentItem.FlagRequest;
+                    rdoAppointmentItem.FlagRequest = appointmentItem.FlagRequest;
                     rdoAppointmentItem.FlagStatus = appointmentItem.FlagStatus;
                     rdoAppointmentItem.GlobalAppointmentID = appointmentItem.GlobalAppointmentID;
                     rdoAppointmentItem.HidePaperClip = appointmentItem.HidePaperClip;
@@ -107,7 +107,7 @@ namespace PSTWriter
                         rdoAppointmentItem.ReminderSet = appointmentItem.ReminderSet;
                         rdoAppointmentItem.ReminderSoundFile = appointmentItem.ReminderSoundFile;
                         if (DateTime.MinValue != appointmentItem.ReminderTime && DateTime.MaxValue != appointmentItem.ReminderTime)
-                            rdoAppointmentItem.ReminderMinutesBeforeStart = appointmentItem.ReminderMinutesBeforeStart;
+                            rdoAppointmentItem.ReminderTime = appointmentItem.ReminderTime;
                     }
                     if (DateTime.MinValue != appointmentItem.ReplyTime && DateTime.MaxValue != appointmentItem.ReplyTime)
                         rdoAppointmentItem.ReplyTime = appointmentItem.ReplyTime;
@@ -473,7 +473,7 @@ namespace PSTWriter
                                             string[] strtempmonthdays = recurrencePattern.MonthlyRecurrence.DayOfMonth.Split(';');
                                             foreach (string strMonthdays in strtempmonthdays)
                                             {
-                                                rdoRecurrencePattern.DayOfMonth |= Convert.ToInt32(strMonthdays);
+                                                rdoRecurrencePattern.DayOfMonth = Convert.ToInt32(strMonthdays);
                                             }
                                         }
 

@@ -101,6 +101,7 @@ namespace Redemption
         public DateTime EndUTC { get; set; }
         public DateTime FlagDueBy { get; set; }
         public int FlagIcon { get; set; }
+        public string FlagRequest { get; set; }
         public int FlagStatus { get; set; }
         public string GlobalAppointmentID { get; set; }
         public bool HidePaperClip { get; set; }
@@ -133,6 +134,7 @@ namespace Redemption
         public bool ReminderPlaySound { get; set; }
         public bool ReminderSet { get; set; }
         public string ReminderSoundFile { get; set; }
+        public DateTime ReminderTime { get; set; }
         public DateTime ReplyTime { get; set; }
         public string RequiredAttendees { get; set; }
         public string Resources { get; set; }
