@@ -60,6 +60,11 @@ namespace TORTEZA.DalvoNix
 				return true;
 			else return false;
 		}
+
+		public override int GetHashCode()
+		{
+			return (m_strReaderID + "_" + m_strMailboxID).GetHashCode();
+		}
 		#endregion
 
 		#region Operations
