@@ -54,6 +54,20 @@ namespace Chilkat
             }
         }
 
+        public bool Disconnect()
+        {
+            try
+            {
+                m_client.Disconnect(true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LastResponse = ex.Message;
+                return false;
+            }
+        }
+
         public bool Login(string p_strUser, string p_strPassword)
         {
             try

@@ -44,7 +44,7 @@ namespace PrinoVex
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError("Program", CLASS_NAME, ex);
+                m_objLogFile.LogError(CLASS_NAME, "Splash", ex);
             }
         }
         #endregion

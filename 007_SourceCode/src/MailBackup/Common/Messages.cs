@@ -38,6 +38,11 @@ namespace MailBackup.Common
             {
                 MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "ShowAlert", exObj);
             }
+            finally
+            {
+                if (objAlert != null)
+                    objAlert.Dispose();
+            }
             return objAlert != null ? objAlert.DialogResult : System.Windows.Forms.DialogResult.None;
         }
 

@@ -79,13 +79,14 @@ namespace MailBackup.Presenter
                 string l_strQuery = "select * from History WHERE DateTime='" + l_strDateTime + "'";
                 l_objSqlLite = SqlLiteDataBase.GetInstance();
                 l_objHistoryDet = (HistoryDetails)l_objSqlLite.GetSerialisePath(l_strQuery);
-                string l_strDeleteQuery = "delete  from History where DateTime='" + l_strDateTime + "'";
-                l_objSqlLite.ExecuteQuery(l_strDeleteQuery, l_objSqlLite.m_oSQLiteConnection);
           
                 
                 setViewDTObj(l_objHistoryDet);
                 m_ObjNavigator.NavigateToView(ViewNames.SysFrmBackupProgress, m_ObjManager);
                 m_ObjManager.CreateReaderObject(l_objHistoryDet.m_strDeserializePath);
+                //the row goes only once the resume is under way
+                string l_strDeleteQuery = "delete  from History where DateTime='" + l_strDateTime + "'";
+                l_objSqlLite.ExecuteQuery(l_strDeleteQuery, l_objSqlLite.m_oSQLiteConnection);
             }
             catch (Exception Ex)
             {
@@ -131,6 +132,7 @@ namespace MailBackup.Presenter
             catch (Exception Ex)
             {
                 Common.MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "setViewDTObj", Ex);
+                throw;
             }
         }
 

@@ -244,6 +244,7 @@ namespace MailBackup.Presenter
                     "ValidateAllFields", ex.Message);
                 MailBackup.Common.MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, 
                     "ValidateAllFields", ex.StackTrace);
+                return false;
             }
             return true;
         }

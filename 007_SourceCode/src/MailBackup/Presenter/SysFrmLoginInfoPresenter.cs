@@ -681,6 +681,8 @@ namespace MailBackup.Presenter
             }
             finally
             {
+                if (ObjImap != null)
+                    ObjImap.Disconnect();
                 ObjImap = null;
             }
             return l_bSuccess;

@@ -96,7 +96,8 @@ namespace MailBackup.Presenter
                         {
                             m_DTSummary.Rows.RemoveAt(i);
                             m_ObjThrottleOptionView.dgvSummary.Rows.RemoveAt(i);
-                            return false;
+                            //the rows after it are checked too
+                            i--;
                         }
                         else
                             return true;

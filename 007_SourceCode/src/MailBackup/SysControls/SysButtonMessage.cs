@@ -16,7 +16,8 @@ namespace MailBackup.SysControls
         /// </summary>
         public SysButtonMessage()
         {
-            this.BackgroundImage = Resources.Ok_Button;
+            this.BackgroundImage = Constants.ProductName == Product.YahooBackup ? Resources.yahoo_Ok_Button
+                : Constants.ProductName == Product.HotMailBackup ? Resources.hotmail_Ok_Button : Resources.Ok_Button;
             this.BackColor = ColorTranslator.FromHtml("#d9d9d9");
             this.ForeColor = Constants.ThemeColor;
         }

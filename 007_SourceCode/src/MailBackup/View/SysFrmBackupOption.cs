@@ -205,6 +205,7 @@ namespace MailBackup.View
             catch (Exception ex)
             {
                 MessageConst.m_ExceptionLogger.LogError(CLASS_NAME, "btnStart_Click", ex);
+                Messages.ShowAlert(AppSettings.ProductTitle, ex.Message, Messages.Choice.OK, Messages.IconType.ERROR);
             }
         }
         #endregion

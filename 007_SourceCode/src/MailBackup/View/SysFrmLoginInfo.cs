@@ -222,7 +222,7 @@ namespace MailBackup.View
                 m_BgWorker.DoWork += new DoWorkEventHandler(f_BgWorker_DoWork);
                 m_BgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(f_BgWorker_RunWorkerCompleted);
 
-                m_BgWorker.RunWorkerAsync(false);
+                m_BgWorker.RunWorkerAsync(new object[] { txtUserName.Text.Trim(), txtPassword.Text, ckbRememberCred.Checked });
                 
                 pcBoxLoginProgress.Visible = true;
             }
@@ -334,7 +334,9 @@ namespace MailBackup.View
             try
             {
                 ((BackgroundWorker)sender).ReportProgress(0);
-                e.Result = m_ObjLoginInfoPresenter.ValidateUser(txtUserName.Text.Trim(), txtPassword.Text, ckbRememberCred.Checked, ref sender);
+                //the credentials are read on the UI thread and handed in with the start of the worker
+                object[] l_arrCredentials = (object[])e.Argument;
+                e.Result = m_ObjLoginInfoPresenter.ValidateUser((string)l_arrCredentials[0], (string)l_arrCredentials[1], (bool)l_arrCredentials[2], ref sender);
             }
             catch (Exception ex)
             {
