@@ -199,10 +199,7 @@ namespace LicenseModule.View
             {
                 if (Clipboard.ContainsText())
                 {
-                    if (ActivationcoderichTextBox.SelectionLength > 0)
-                    {
-                        ActivationcoderichTextBox.SelectedText = "";
-                    }
+                    //replaces the selection, if any, at the caret
                     ActivationcoderichTextBox.SelectedText = Clipboard.GetText(TextDataFormat.Text).ToString();
                 }
             }
